@@ -1,0 +1,8 @@
+using log4net;
+
+namespace QUADETOR.Communication
+{
+    public class VirtualDevice
+    {
+    }
+}

@@ -1,0 +1,14 @@
+namespace QUADETOR.Structures
+{
+    /// <summary>
+    /// Result status codes; the values are fixed integers, so keep existing numbers when adding
+    /// members.
+    /// </summary>
+    public enum EPQStatusTydne : int
+    {
+        OK = 0,
+        Fail = 1,
+        Bad_Config = 2,
+        No_Data = 3,
+    }
+}

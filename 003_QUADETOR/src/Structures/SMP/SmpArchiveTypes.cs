@@ -1,0 +1,26 @@
+using log4net;
+using DevExpress.Xpo;
+using QUADETOR.Communication;
+
+namespace QUADETOR.Structures.SMP
+{
+    /// <summary>
+    ///     Archiae types in QUADETOR device.
+    /// </summary>
+    public enum SmpArchiveTypes : ushort
+    {
+        /// <summary>
+        /// These numbers line up with the first reset codes in SmpResetCodes (0 to 6), so keep both
+        /// in step when editing.
+        /// </summary>
+        ARCH_MAIN = 0,
+        ARCH_SPROFILE = 1,
+        ARCH_MPROFILE = 2,
+        ARCH_LOG = 3,
+        ARCH_PQMAIN = 4,
+        ARCH_PQEVENTS = 5,
+        ARCH_ELMER = 6,
+        ARCH_PMAX = 7,
+        ARCH_PQEVENTWAVE = 8,
+    }
+}

@@ -1,0 +1,7 @@
+using DevExpress.Xpo;
+using QUADETOR.Structures.Common;
+using QUADETOR.Structures.SMP;
+using QUADETOR.Types;
+
+namespace Syletix.Model {
+}
