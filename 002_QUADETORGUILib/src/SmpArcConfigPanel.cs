@@ -1,7 +1,6 @@
 using log4net;
 using System;
 using System.ComponentModel;
-using QUADETOR.IO;
 using QUADETOR.Structures;
 using QUADETOR.Structures.SMP;
 using DevExpress.XtraEditors;
@@ -9,7 +8,6 @@ using QUADETOR.Types;
 using QUADETOR.Communication;
 using System.Windows.Forms;
 using System.IO;
-using Syletix.Model.FileAccess;
 
 namespace QUADETOR.GUILib
 {

@@ -1,4 +1,3 @@
-using QUADETOR.IO;
 using System.Xml.Serialization;
 using QUADETOR.Structures.SMP;
 

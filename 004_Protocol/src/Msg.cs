@@ -1,4 +1,3 @@
-using QUADETOR.IO;
 using System.Xml;
 using System.Xml.Serialization;
 

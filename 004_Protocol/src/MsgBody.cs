@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using QUADETOR.IO;
 using QUADETOR.Structures.SMP;
 using QUADETOR.Structures;
 

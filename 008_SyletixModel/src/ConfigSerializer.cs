@@ -1,5 +1,4 @@
 using DevExpress.Xpo;
-using QUADETOR.Structures.Common;
 using QUADETOR.Structures.SMP;
 using QUADETOR.Types;
 

@@ -3,7 +3,6 @@ namespace Syletix.Model
     using System.Xml.Serialization;
     using DevExpress.Xpo;
 
-    using QUADETOR.IO;
     using QUADETOR.Structures;
     using QUADETOR.Structures.SMP;
 

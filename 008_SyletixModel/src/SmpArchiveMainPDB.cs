@@ -2,7 +2,6 @@ using DevExpress.Xpo;
 using QUADETOR.Structures.SMP;
 using QUADETOR.Types;
 using QUADETOR.Structures;
-using QUADETOR.Converters;
 
 namespace Syletix.Model
 {

@@ -7,7 +7,6 @@ using QUADETOR.Types;
 using Syletix.Facade;
 using System.Messaging;
 using System.Threading;
-using QUADETOR.Structures.SignalConstructors;
 using System.Runtime.Remoting;
 using System.IO.Ports;
 using Protocol;

@@ -239,6 +239,45 @@ namespace QUADETOR.Communication
             }
             return list;
         }
+        /// <summary>
+        /// Sends a short-format message (address, 1-byte length, type, body, sum) and waits for
+        /// one reply of the same format.
+        /// </summary>
+        public override List<MessageQuadetorShort> communicate(MessageQuadetorShort request)
+        {
+            if (!isOpen)
+            {
+                log.Error("socket is closed");
+                return null;
+            }
+            if (!request.checkSum())
+            {
+                log.Error("Message has bad CheckSum.");
+                log.Debug(request.toHexString());
+                return null;
+            }
+            List<MessageQuadetorShort> list = new List<MessageQuadetorShort>(1);
+            try
+            {
+                socket.Send(request.bytes, 0, request.messageLength + 1, SocketFlags.None);
+                byte[] data = new byte[TCP_BUFLEN];
+                int ptr = 0;
+                // Bytes 0 and 1 hold address and length; the frame is length + 1 bytes.
+                while (ptr < 2 || ptr < data[1] + 1)
+                {
+                    int read = socket.Receive(data, ptr, (ptr < 2 ? 2 : data[1] + 1) - ptr, SocketFlags.None);
+                    if (read == 0) throw new SocketException((int)SocketError.ConnectionReset);
+                    ptr += read;
+                }
+                list.Add(new MessageQuadetorShort(data, 0, (UInt16)ptr));
+            }
+            catch (SocketException e)
+            {
+                log.Error("Tcp/IP communication error.", e);
+                return null;
+            }
+            return list;
+        }
         public override bool isOpen
         {
             get { return (socket != null && socket.Connected); }

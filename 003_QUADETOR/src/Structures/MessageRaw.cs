@@ -8,6 +8,11 @@ namespace QUADETOR.Structures
 
 		public MessageRaw(byte[] bytes) : this(bytes, 0, (UInt16)bytes.Length) { }
 
+		public override bool isAnswer()
+		{
+			throw new NotSupportedException();
+		}
+
 		public static MessageRaw getIdentify(byte address)
 		{
 			// Four-byte identify request: address, 0x03, 0x01, then address + 4 as the last byte.

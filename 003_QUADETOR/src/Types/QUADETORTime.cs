@@ -28,6 +28,14 @@ namespace QUADETOR.Types
             return tm;
         }
         /// <summary>
+        /// Packed 4-byte time without seconds.
+        /// </summary>
+        public static DateTime packedTimeToDateTime(byte[] TPTime)
+        {
+            return packedTimeToDateTime(TPTime, 0);
+        }
+
+        /// <summary>
         /// This method performs conversion of device encoded time to DateTime format
         /// Value error can be returned in case of invalid date or time. In that case, 
         /// invalidTime is returned
@@ -77,6 +85,14 @@ namespace QUADETOR.Types
             }
 
         }
+        /// <summary>
+        /// Plain 4-byte packed form, without seconds.
+        /// </summary>
+        public static Byte[] dateTimeToPackedTime(DateTime time)
+        {
+            return dateTimeToPackedTime(time, false);
+        }
+
         /// <summary>
         /// Creates device packed encoded time from DateTime value
         /// </summary>

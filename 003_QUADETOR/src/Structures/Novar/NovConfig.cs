@@ -44,7 +44,7 @@ namespace QUADETOR.Structures.Novar
         private Byte _Res3;
         private UInt16 _ConfigCRC;
 
-        public NovConfig(Types.ByteArray structure)
+        public NovConfig(Structures.ByteArray structure)
         {
             fromByteArray(structure);
         }
@@ -53,7 +53,7 @@ namespace QUADETOR.Structures.Novar
         /// The record is 80 bytes and is read strictly in wire order; each field's position depends
         /// on the widths of all fields before it.
         /// </summary>
-        public override void fromByteArray(Types.ByteArray structure)
+        public override void fromByteArray(Structures.ByteArray structure)
         {
             structure.checkNullAndLength(structure, "NovConfig", 80);
             structure.counter = 0;
@@ -307,9 +307,9 @@ namespace QUADETOR.Structures.Novar
         /// Writes the fields in the order fromByteArray reads them; RegPar must hold two entries,
         /// CLVal seven, and THFLimit and ULimit two each, or this throws.
         /// </summary>
-        public override Types.ByteArray toByteArray()
+        public override Structures.ByteArray toByteArray()
         {
-            Types.ByteArray str = new Types.ByteArray(80);
+            Structures.ByteArray str = new Structures.ByteArray(80);
             str.counter = 0;
             str.append_u8(RegMode);
             str.append_u8(SwitchBlockDelay2);

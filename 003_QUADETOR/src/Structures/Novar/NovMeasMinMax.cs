@@ -20,7 +20,7 @@ namespace QUADETOR.Structures.Novar
         /// Two 32-bit values are read as unsigned and cast to Int32, so values above Int32.MaxValue
         /// appear negative; the cast back on write keeps the bits.
         /// </summary>
-        public override void fromByteArray(QUADETOR.Types.ByteArray structure)
+        public override void fromByteArray(QUADETOR.Structures.ByteArray structure)
         {
             structure.checkNullAndLength(structure, "NovMeasMinMax", 8);
             structure.counter = 0;
@@ -29,9 +29,9 @@ namespace QUADETOR.Structures.Novar
 
         }
 
-        public override QUADETOR.Types.ByteArray toByteArray()
+        public override QUADETOR.Structures.ByteArray toByteArray()
         {
-            QUADETOR.Types.ByteArray str = new QUADETOR.Types.ByteArray(8);
+            QUADETOR.Structures.ByteArray str = new QUADETOR.Structures.ByteArray(8);
             str.counter = 0;
             str.append_u32((UInt32)min);
             str.append_u32((UInt32)max);

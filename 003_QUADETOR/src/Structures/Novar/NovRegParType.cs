@@ -17,12 +17,12 @@ namespace QUADETOR.Structures.Novar
         /// Parses the record at once, so a buffer that fails the length check throws from the
         /// constructor and no object is created.
         /// </summary>
-        public NovRegParType(Types.ByteArray structure)
+        public NovRegParType(Structures.ByteArray structure)
         {
             fromByteArray(structure);
         }
 
-        public override void fromByteArray(Types.ByteArray structure)
+        public override void fromByteArray(Structures.ByteArray structure)
         {
             // The record is 5 bytes: ReqCos (1), SwitchDelay (2), ReqCosBandWidth (1),
             // ReqBandLinLimit (1).
@@ -64,9 +64,9 @@ namespace QUADETOR.Structures.Novar
         /// Writes the fields in the same order fromByteArray reads them; changing one order without
         /// the other breaks the round trip.
         /// </summary>
-        public override Types.ByteArray toByteArray()
+        public override Structures.ByteArray toByteArray()
         {
-            Types.ByteArray str = new Types.ByteArray(5);
+            Structures.ByteArray str = new Structures.ByteArray(5);
             str.counter = 0;
             str.append_u8((Byte)ReqCos);
             // SwitchDelay must hold exactly two bytes, or every later field is shifted.

@@ -57,7 +57,7 @@ namespace QUADETOR.Structures.SML_M_N
 		}
 		#endregion
 		#region QuadetorStructure メンバ
-		public override void fromByteArray(QUADETOR.ByteArray structure)
+		public override void fromByteArray(QUADETOR.Structures.ByteArray structure)
 		{
 			// Needs at least 14 bytes, but only the first 9 are read.
 			structure.checkNullAndLength(structure, "SmlmnIdentfy", 14);

@@ -1,5 +1,4 @@
 using System;
-using QUADETOR.DataObjects;
 using QUADETOR.Types;
 using DevExpress.Xpo;
 

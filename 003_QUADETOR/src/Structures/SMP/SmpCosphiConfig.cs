@@ -45,7 +45,7 @@ namespace QUADETOR.Structures.SMP
         protected byte _isnom;
         protected UInt16 _pnom;
 
-        public SmpCosphiConfig(Types.ByteArray structure)
+        public SmpCosphiConfig(Structures.ByteArray structure)
         {
             fromByteArray(structure);
         }
@@ -57,11 +57,11 @@ namespace QUADETOR.Structures.SMP
         /// Fields are appended in the same order fromByteArray reads them; res1 must hold four
         /// bytes and res2 two.
         /// </summary>
-        public override QUADETOR.Types.ByteArray toByteArray()
+        public override QUADETOR.Structures.ByteArray toByteArray()
         {
-            QUADETOR.Types.ByteArray str = new QUADETOR.Types.ByteArray(80);
+            QUADETOR.Structures.ByteArray str = new QUADETOR.Structures.ByteArray(80);
             str.counter = 0;
-            QUADETOR.Types.ByteArray ba;
+            QUADETOR.Structures.ByteArray ba;
             str.append_u16(manufct);
             str.append_u8(manufctrev);
             str.append_u8(pgps);
@@ -111,7 +111,7 @@ namespace QUADETOR.Structures.SMP
         /// Setting the fields directly here skips the change notifications that the property
         /// setters raise.
         /// </summary>
-        public override void fromByteArray(QUADETOR.Types.ByteArray structure)
+        public override void fromByteArray(QUADETOR.Structures.ByteArray structure)
         {
             // Requires at least 80 bytes; any bytes past the last field are ignored.
             structure.checkNullAndLength(structure, "SmpCosphiConfig", 80);

@@ -169,7 +169,7 @@ namespace QUADETOR.Structures.SMP
 		}
 		#endregion
 		#region QuadetorStructure メンバ
-		public override void fromByteArray(QUADETOR.ByteArray structure)
+		public override void fromByteArray(QUADETOR.Structures.ByteArray structure)
 		{
 			structure.checkNullAndLength(structure, this.ClassInfo.FullName, GetLength());
 			structure.counter = 0;

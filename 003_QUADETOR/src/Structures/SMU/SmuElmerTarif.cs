@@ -31,7 +31,7 @@ namespace QUADETOR.Structures.SMU
 		}
 		#endregion
 		#region QuadetorStructure メンバ
-		public override void fromByteArray(QUADETOR.ByteArray structure)
+		public override void fromByteArray(QUADETOR.Structures.ByteArray structure)
 		{
 			structure.checkNullAndLength(structure, "SmuElmertarif", 8);
 			structure.counter = 0;

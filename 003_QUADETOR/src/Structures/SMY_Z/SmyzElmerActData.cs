@@ -55,7 +55,7 @@ namespace QUADETOR.Structures.SMY_Z
     }
     #endregion
     #region QuadetorStructure メンバ
-    public override void fromByteArray(QUADETOR.ByteArray structure)
+    public override void fromByteArray(QUADETOR.Structures.ByteArray structure)
     {
       // Layout is 48 bytes energy, 6 bytes clear time, 4 x 4 bytes maximum power and 4 x 6 bytes
       // their times: 48 + 6 + 16 + 24 = 94.
@@ -254,7 +254,7 @@ namespace QUADETOR.Structures.SMY_Z
 		}
 		#endregion
 		#region QuadetorStructure メンバ
-		public override void fromByteArray(QUADETOR.ByteArray structure)
+		public override void fromByteArray(QUADETOR.Structures.ByteArray structure)
 		{
 			// Multi-byte fields are big-endian, and the offsets are in hex in toByteArray:
 			// 4+4+2+1+1+1+4+2+2+1+1+1+2+2 = 28.

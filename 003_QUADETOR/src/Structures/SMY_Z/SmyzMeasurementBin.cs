@@ -26,7 +26,7 @@ namespace QUADETOR.Structures.SMY_Z
         /// Konstruktor ze struktury
         /// </summary>
         /// <param name="structure"></param>
-        public SmyzMeasurementBin(QUADETOR.Types.ByteArray structure)
+        public SmyzMeasurementBin(QUADETOR.Structures.ByteArray structure)
         {
             fromByteArray(structure);
         }
@@ -39,10 +39,10 @@ namespace QUADETOR.Structures.SMY_Z
         /// Konverze "na struktury" - na bytearray
         /// </summary>
         /// <returns></returns>
-        public override QUADETOR.Types.ByteArray toByteArray()
+        public override QUADETOR.Structures.ByteArray toByteArray()
         {
             // The write gives a single byte, not the 210-byte block required on read.
-            QUADETOR.Types.ByteArray ret = new QUADETOR.Types.ByteArray(1);
+            QUADETOR.Structures.ByteArray ret = new QUADETOR.Structures.ByteArray(1);
             ret.counter = 0;
 
             ret.append_u8(_finalmem);
@@ -50,7 +50,7 @@ namespace QUADETOR.Structures.SMY_Z
             return ret;
         }
 
-        public override void fromByteArray(QUADETOR.Types.ByteArray structure)
+        public override void fromByteArray(QUADETOR.Structures.ByteArray structure)
         {
             // The record must be at least 210 bytes, but only its first byte is read.
             structure.checkNullAndLength(structure, "SmyzMeasurementBin", 210);

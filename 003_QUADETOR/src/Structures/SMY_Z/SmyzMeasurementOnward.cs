@@ -27,7 +27,7 @@ namespace QUADETOR.Structures.SMY_Z
         /// Konstruktor ze struktury
         /// </summary>
         /// <param name="structure"></param>
-        public SmyzMeasurementOnward(QUADETOR.Types.ByteArray structure)
+        public SmyzMeasurementOnward(QUADETOR.Structures.ByteArray structure)
         {
             fromByteArray(structure);
         }
@@ -40,17 +40,17 @@ namespace QUADETOR.Structures.SMY_Z
         /// Konverze "na struktury" - na bytearray
         /// </summary>
         /// <returns></returns>
-        public override QUADETOR.Types.ByteArray toByteArray()
+        public override QUADETOR.Structures.ByteArray toByteArray()
         {
             // The write gives a single byte, not the 106-byte block required on read.
-            QUADETOR.Types.ByteArray ret = new QUADETOR.Types.ByteArray(1);
+            QUADETOR.Structures.ByteArray ret = new QUADETOR.Structures.ByteArray(1);
             ret.counter = 0;
             ret.append_u8(_flags);
 
             return ret;
         }
 
-        public override void fromByteArray(QUADETOR.Types.ByteArray structure)
+        public override void fromByteArray(QUADETOR.Structures.ByteArray structure)
         {
             // Requires at least 106 bytes and reads only the first.
             structure.checkNullAndLength(structure, "SmyzMeasurementOnward", 106);

@@ -19,7 +19,7 @@ namespace QUADETOR.Structures.SMY_Z
         {
         }
 
-        public SmyzStatistics(QUADETOR.Types.ByteArray structure)
+        public SmyzStatistics(QUADETOR.Structures.ByteArray structure)
         {
             fromByteArray(structure);
         }
@@ -27,12 +27,12 @@ namespace QUADETOR.Structures.SMY_Z
         #endregion
 
         #region Implementace QuadetorStructure
-        public override QUADETOR.Types.ByteArray toByteArray()
+        public override QUADETOR.Structures.ByteArray toByteArray()
         {
             throw new NotSupportedException();
         }
 
-        public override void fromByteArray(QUADETOR.Types.ByteArray structure)
+        public override void fromByteArray(QUADETOR.Structures.ByteArray structure)
         {
             structure.counter = 0;
         }

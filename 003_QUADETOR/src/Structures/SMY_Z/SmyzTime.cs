@@ -8,12 +8,12 @@ namespace QUADETOR.Structures.SMY_Z
     {
         private DateTime _time;
 
-        public SmyzTime(Types.ByteArray structure)
+        public SmyzTime(Structures.ByteArray structure)
         {
             fromByteArray(structure);
         }
 
-        public override void fromByteArray(Types.ByteArray structure)
+        public override void fromByteArray(Structures.ByteArray structure)
         {
             // The device time is a 6-byte block decoded by QUADETORTime, which also encodes it
             // back on write.
@@ -29,9 +29,9 @@ namespace QUADETOR.Structures.SMY_Z
             set { SetPropertyValue("time", ref _time, value); }
         }
 
-        public override Types.ByteArray toByteArray()
+        public override Structures.ByteArray toByteArray()
         {
-            Types.ByteArray str = new Types.ByteArray(6);
+            Structures.ByteArray str = new Structures.ByteArray(6);
             str.counter = 0;
             str.append_ByteArray(QUADETOR.Types.QUADETORTime.dateTimeToSMYZtime(time));
             return str;
