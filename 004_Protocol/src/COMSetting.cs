@@ -1,3 +1,5 @@
+using System.IO.Ports;
+
 namespace Protocol
 {	public class COMSetting
 	{
@@ -5,6 +7,9 @@ namespace Protocol
             public string Port {get;set;}
             public int BaudRate { get; set; }
             public byte DeviceAddress { get; set; }
+            public Parity Parity { get; set; }
+            public int DataBits { get; set; }
+            public StopBits StopBits { get; set; }
 
         #endregion
     }

@@ -26,6 +26,7 @@ namespace Protocol
         public AvailableDevices AvailableDevices { get; set; }
         public string ServiceMessage { get; set; }
         public SmpInfoTimes SmpInfoTimes { get; set; }
+        public SmpElectricityMeterConfig SmpElectricityMeterConfig { get; set; }
        
     }
 }

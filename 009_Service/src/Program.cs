@@ -72,7 +72,7 @@ namespace Service
             try
             {
                 MessageQueue queue = (MessageQueue)Q;
-                Message msg = queue.EndReceive(Arg.AsyncResult);
+                System.Messaging.Message msg = queue.EndReceive(Arg.AsyncResult);
                 queue.Formatter = new XmlMessageFormatter(new Type[] { typeof(string) });
                 queue.BeginReceive();
                 Protocol.Msg Mes = new Protocol.Msg();
@@ -614,7 +614,7 @@ namespace Service
 
             if (Mes.bd.AvailableDevices.TCPSett == null)
             {                
-                DevAd = Mes.bd.AvailableDevices.COMSett.DeviceAdress;
+                DevAd = Mes.bd.AvailableDevices.COMSett.DeviceAddress;
                 porT = (string)Mes.bd.AvailableDevices.COMSett.Port;
                 ComSelected = true;
             }
@@ -860,7 +860,7 @@ namespace Service
                     {                        
                         for (int i = 0; i <= 255; i++)
                         {
-                            COM = new CommIO((string)PorT, Mes.bd.AvailableDevices.COMSett.PortSpeed, Mes.bd.AvailableDevices.COMSett.Parity, Mes.bd.AvailableDevices.COMSett.DataBits, Mes.bd.AvailableDevices.COMSett.StopBits);
+                            COM = new CommIO((string)PorT, Mes.bd.AvailableDevices.COMSett.BaudRate, Mes.bd.AvailableDevices.COMSett.Parity, Mes.bd.AvailableDevices.COMSett.DataBits, Mes.bd.AvailableDevices.COMSett.StopBits);
                             COM.open();
                             Identify = (SmpIdentify)ServiceFacade.instance.getSmpData(typeof(SmpIdentify), (AbstractChannel)COM, (byte)i);
                             COM.close();
@@ -873,9 +873,9 @@ namespace Service
                             {                                
                                 NoOfDev++;
                                 Protocol.COMSetting COMSetting = new Protocol.COMSetting();
-                                COMSetting.DeviceAdress = Identify.DeviceAddr;
+                                COMSetting.DeviceAddress = Identify.DeviceAddr;
                                 COMSetting.Port = (string)PorT;
-                                COMSetting.PortSpeed=Mes.bd.COMSetting.PortSpeed;
+                                COMSetting.BaudRate=Mes.bd.COMSetting.BaudRate;
                                 COMSetting.StopBits = Mes.bd.COMSetting.StopBits;
                                 COMSetting.Parity = Mes.bd.COMSetting.Parity;
                                 COMSetting.DataBits = Mes.bd.COMSetting.DataBits;
@@ -1026,7 +1026,16 @@ namespace Service
         
         public static void GetElmerTarif(Protocol.Msg Mes)
         {
-            
+            Protocol.Msg Rep = new Protocol.Msg();
+            Rep.hd = Mes.hd;
+            hi_priority[Rep.hd.Device]++;
+            Rep.bd.SmpElectricityMeterConfig = (SmpElectricityMeterConfig)CommunicateSMP(Mes, typeof(SmpElectricityMeterConfig));
+            hi_priority[Rep.hd.Device]--;
+            if (Rep.bd.SmpElectricityMeterConfig == null)
+            {
+                return;
+            }
+            SerializeAndSend(Rep);
         }
        
         public static void GetActData(Protocol.Msg Mes)
@@ -1234,7 +1243,7 @@ namespace Service
                         Comm.open();
                         archiveResult = ServiceFacade.instance.getSmpArchive(Comm, dd, Mes.bd.ArcSetting.ArcType, ArcRemain, Mes.bd.ArcSetting.ArcCount, Mes.bd.ArcSetting.ReplyCount,OperationRezult,arcCfg,a);
                         Comm.close();
-                        OperationRezult.OperationsCompleted += (uint)archiveResult.Count;
+                        OperationRezult.OperationsCompleted += archiveResult.Count;
                         for (int i = 0; i < archiveResult.Count; i++)
                         {                           
                             if (archiveResult[i].isEmpty)
@@ -1358,7 +1367,7 @@ namespace Service
                 else if(Device.COMSett != null)
                 {
                     IP = (string)Device.COMSett.Port;
-                    Comm = new CommIO((string)Device.COMSett.Port,Device.COMSett.PortSpeed, Device.COMSett.Parity, Device.COMSett.DataBits, Device.COMSett.StopBits);
+                    Comm = new CommIO((string)Device.COMSett.Port,Device.COMSett.BaudRate, Device.COMSett.Parity, Device.COMSett.DataBits, Device.COMSett.StopBits);
                 }
                 else
                 {
@@ -1398,7 +1407,7 @@ namespace Service
         
         public static void SerializeAndSend(Protocol.Msg Ms)
         {
-            Message SendMsg = new Message();
+            System.Messaging.Message SendMsg = new System.Messaging.Message();
             try
             {
                 send_Q = new MessageQueue("FormatName:Direct=TCP:" + (string)Ms.hd.ClAddr + @"\private$\" + (string)Ms.hd.Qname);
