@@ -495,9 +495,9 @@ namespace Client
             SelectedDeviceL.Text = "";
             string req = "GETDEVICELIST";
             SelectedDevice = 0;
+            DevForm = new Devices_Form(this);
             Send(req, null);
             
-            DevForm = new Devices_Form(this);
             DevForm.Show();
 
         }
