@@ -111,6 +111,10 @@ namespace Client
             com.Port = ComPortBox.Text;
             com.BaudRate = int.Parse(BaudRateBox.Text);
             com.DeviceAddress = byte.Parse(DevAddrBox.Text);
+            // The window offers no framing settings: 8 data bits, no parity, one stop bit.
+            com.DataBits = 8;
+            com.Parity = System.IO.Ports.Parity.None;
+            com.StopBits = System.IO.Ports.StopBits.One;
             return com;
         }
 
