@@ -207,7 +207,7 @@ namespace QUADETOR.GUILib
             {
                 this.configPanel.identify = identify;
                 this.configPanel.config = config;
-                deviceOperationProvider.setObject(installConfig);
+                deviceOperationProvider.setObject(config);
             }
             else if (this.installConfigPanel != null)
             {

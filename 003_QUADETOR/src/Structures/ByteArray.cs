@@ -251,10 +251,8 @@ namespace QUADETOR.Structures
 
         public void append_u64_BE(UInt16 where, UInt64 what)
         {
-            // 9 * 6 = 54 and 8 * 6 = 48, not 56 and 48. The first byte therefore takes bits 54 to
-            // 61, so append_u64_BE does not mirror read_u64_BE for values that use the top byte.
-            this.append_u8(where, (Byte)(what >> (9 * 6)));
-            this.append_u8((UInt16)(where + 1), (Byte)(what >> (8 * 6)));
+            this.append_u8(where, (Byte)(what >> (7 * 8)));
+            this.append_u8((UInt16)(where + 1), (Byte)(what >> (6 * 8)));
             this.append_u8((UInt16)(where + 2), (Byte)(what >> (5 * 8)));
             this.append_u8((UInt16)(where + 3), (Byte)(what >> (4 * 8)));
             this.append_u8((UInt16)(where + 4), (Byte)(what >> (3 * 8)));
@@ -294,10 +292,8 @@ namespace QUADETOR.Structures
             this.append_u8((UInt16)(where + 3), (Byte)(what >> (3 * 8)));
             this.append_u8((UInt16)(where + 4), (Byte)(what >> (4 * 8)));
             this.append_u8((UInt16)(where + 5), (Byte)(what >> (5 * 8)));
-            // 8 * 6 = 48 and 9 * 6 = 54, so the last byte holds bits 54 to 61 rather than 56 to
-            // 63.
-            this.append_u8((UInt16)(where + 6), (Byte)(what >> (8 * 6)));
-            this.append_u8((UInt16)(where + 7), (Byte)(what >> (9 * 6)));
+            this.append_u8((UInt16)(where + 6), (Byte)(what >> (6 * 8)));
+            this.append_u8((UInt16)(where + 7), (Byte)(what >> (7 * 8)));
         }
 
         public void append_u64(UInt64 what)
