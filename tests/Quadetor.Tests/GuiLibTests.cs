@@ -57,7 +57,8 @@ namespace Quadetor.Tests
             meter.bodies[0x14] = new byte[203];
             meter.bodies[0x1F] = new byte[64];
             meter.bodies[0x30] = new byte[314];
-            meter.bodies[0x26] = new byte[24];
+            // install config: voltage ratios 100/100, current ratios 5/5, 50 Hz, 4-wire, 230 V, 1000 W
+            meter.bodies[0x26] = new byte[] { 0, 100, 0, 100, 0, 5, 0, 5, 0, 50, 5, 0x43, 0x66, 0, 0, 0x44, 0x7A, 0, 0, 0, 0, 0, 0, 0 };
             meter.bodies[0x52] = new byte[310];
             return meter;
         }
@@ -84,6 +85,24 @@ namespace Quadetor.Tests
                 Find<Button>(form, "btn_ReadConfigurationFromDevice").PerformClick();
                 Assert.Equal(9, Find<NumericUpDown>(form, "numAddress").Value);
                 Assert.Equal(9, Assert.IsType<SmpConfig>(device.deviceObject).DeviceAddr);
+            }
+        }
+
+        [Fact]
+        public void EveryConfigurationDialogOpens()
+        {
+            QuadetorDeviceOperations device = new QuadetorDeviceOperations(Meter(), 1);
+            SmpIdentify identify = device.read_Identify();
+            Form[] forms = {
+                new FormDeviceConfiguration(device, device.read_ArcConfig(), device.read_Notebook(), identify, true),
+                new FormDeviceConfiguration(device, identify, device.read_InstallConfig(), false),
+                new FormDeviceConfiguration(device, identify, device.read_OutputConfig(), false),
+                new FormDeviceConfiguration(device, device.read_PQSettings(), false) };
+            foreach (Form form in forms)
+            {
+                form.Show();
+                Assert.Equal(2, form.Controls.Count);
+                form.Dispose();
             }
         }
 
