@@ -769,4 +769,18 @@ namespace Syletix.Model {
             base.AfterConstruction();
         }
     }
+
+    public class SmpPQSettingsDB : SmpPqSettings {
+        private int _Id;
+        [Key(true)]
+        public int Id {
+            get { return _Id; }
+            set { _Id = value; }
+        }
+        public SmpPQSettingsDB(ByteArray structure, Session session) : base(structure, session) { }
+        public SmpPQSettingsDB(Session session) : base(session) { }
+        public override void AfterConstruction() {
+            base.AfterConstruction();
+        }
+    }
 }

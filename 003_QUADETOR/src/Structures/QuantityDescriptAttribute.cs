@@ -1,6 +1,6 @@
 using System;
 
-namespace QUADETOR.Structures
+namespace QUADETOR.Structures.SMP
 {
     /// <summary>
     /// Display metadata for a measured quantity: a user-facing name, a unit, and an optional group
@@ -20,6 +20,7 @@ namespace QUADETOR.Structures
         private string _unit;
         public string unit { get { return _unit; } }
 
+        public QuantityDescriptAttribute() : this(null, null, null, null) { }
         public QuantityDescriptAttribute(string userName, string unit) : this(userName, unit, null, null) { }
         public QuantityDescriptAttribute(string userName, string unit, string group) : this(userName, unit, group, null) { }
         public QuantityDescriptAttribute(string userName, string unit, string group, string subgroup)
