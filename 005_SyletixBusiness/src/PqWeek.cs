@@ -261,13 +261,12 @@ namespace Syletix.Business
             if (d.conf.config.FlickerTshort == 10 && d.conf.config.FlickerTlong == 12)//Kontrola v konfiguraci!
             {
                 float limit = set.Plt_mostLimit / 100f;
-                // A Plt above 9500 or a NaN value counts as passing; all three phases test
-                // flikr_Plt1c for NaN.
+                // A Plt above 9500 or a NaN value counts as passing.
                 if (d.Flicker_Unbalancedb.flikr_Plt1 <= limit || d.Flicker_Unbalancedb.flikr_Plt1 > 9500 || float.IsNaN(d.Flicker_Unbalancedb.flikr_Plt1c))
                     AR.flicker[0]++;
-                if (d.Flicker_Unbalancedb.flikr_Plt2 <= limit || d.Flicker_Unbalancedb.flikr_Plt2 > 9500 || float.IsNaN(d.Flicker_Unbalancedb.flikr_Plt1c))
+                if (d.Flicker_Unbalancedb.flikr_Plt2 <= limit || d.Flicker_Unbalancedb.flikr_Plt2 > 9500 || float.IsNaN(d.Flicker_Unbalancedb.flikr_Plt2c))
                     AR.flicker[1]++;
-                if (d.Flicker_Unbalancedb.flikr_Plt3 <= limit || d.Flicker_Unbalancedb.flikr_Plt3 > 9500 || float.IsNaN(d.Flicker_Unbalancedb.flikr_Plt1c))
+                if (d.Flicker_Unbalancedb.flikr_Plt3 <= limit || d.Flicker_Unbalancedb.flikr_Plt3 > 9500 || float.IsNaN(d.Flicker_Unbalancedb.flikr_Plt3c))
                     AR.flicker[2]++;
                 AR.FlickerOK = true;
             }

@@ -399,6 +399,34 @@ namespace Syletix.Business
             }
 
         /// <summary>
+        /// Create the data base object of a decoded archive record, as the bytes overload of
+        /// storeArchiveToDB does per archive type; null for a record of no known archive type.
+        /// </summary>
+        public XPLiteObject ArchiveToArchiveDB(SmpArchiveBase archiveRecord, SmpConfigsDB configs, SmpMeasNameDB meas)
+            {
+            Session session = meas.Session;
+            ByteArray ba = archiveRecord.toByteArray();
+            if (archiveRecord is SmpArchiveMain)
+                return new SmpArchiveMainDB(ba, configs, session, meas);
+            if (archiveRecord is SmpArchiveSMProfileRec)
+                return new SmpArchiveSMProfileRecDB(ba, meas, ((SmpArchiveSMProfileRec)archiveRecord).SxMProfile, session);
+            if (archiveRecord is SmpArchiveLog)
+                return new SmpArchiveLogDB(ba, session, meas);
+            if (archiveRecord is SmpArchivePQMain)
+                return new SmpArchivePQMainDB(ba, session, meas, configs.config);
+            if (archiveRecord is SmpArchivePqEvent)
+                return new SmpArchivePQEventDB(ba, session, meas, configs.installConfig);
+            if (archiveRecord is SmpArchiveElmer)
+                return new SmpArchiveElmerDB(ba, session, meas, configs);
+            if (archiveRecord is SmpArchivePmax)
+                return new SmpArchivePmaxDB(ba, session, meas);
+            if (archiveRecord is SmpArchivePqEventWave)
+                return new SmpArchivePqEventWaveDB(ba, session, meas, configs.installConfig);
+            log.Error("Unknown archive record " + archiveRecord.GetType());
+            return null;
+            }
+
+        /// <summary>
         /// Create object according to archive type and store it into data base.
         /// </summary>
         /// <param name="ba"></param>

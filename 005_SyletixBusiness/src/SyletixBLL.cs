@@ -260,6 +260,22 @@ namespace Syletix.Business
             return (SmpConfigsDB)AddObjectByProperties(cfgDB, props.ToArray());
         }
 
+        /// <summary>
+        /// Добавить конфигурацию выходов: its input, outputs and events are stored first (or found
+        /// stored), so the configuration is matched on the references to them.
+        /// </summary>
+        private SmpOutputConfigDB AddOutputConfig(SmpOutputConfigDB outputConfig)
+        {
+            outputConfig.InputDB = (SmpInputConfigDB)AddObjectByParentType(outputConfig.InputDB);
+            for (int i = 0; i < 4; i++)
+            {
+                outputConfig.Vystup[i] = (SmpOutputConfigVystupDB)AddObjectByParentType(outputConfig.Vystup[i]);
+                for (int j = 0; j < 4; j++)
+                    outputConfig.Udalost[i][j] = (SmpOutputConfigUdalostDB)AddObjectByParentType(outputConfig.Udalost[i][j]);
+            }
+            return (SmpOutputConfigDB)AddObjectByParentAndThisType(outputConfig);
+        }
+
         private void AddPropsToList(List<PropertyInfo> propsList, Type type)
         {
             // DeclaredOnly takes only the properties declared on this exact type, so inherited

@@ -142,7 +142,7 @@ namespace QUADETOR.Structures.SMP
         {
             // Writes the same 43-byte layout as fromByteArray reads, in the same order, and then
             // adds the CRC.
-            ByteArray result = new ByteArray(44);
+            ByteArray result = new ByteArray(getArcLen());
             result.counter = 0;
             //Zero byte
             result.append_u8(0);

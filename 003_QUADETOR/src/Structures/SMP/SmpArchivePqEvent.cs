@@ -104,8 +104,8 @@ namespace QUADETOR.Structures.SMP
         /// <returns></returns>
 		public override ByteArray toByteArray()
 		{
-			// 28 bytes are written here while getArcLen reports 29; genCrc appends the checksum.
-			ByteArray l = new ByteArray(28);
+			// 27 bytes are written here; genCrc fills the last two of getArcLen's 29 with the checksum.
+			ByteArray l = new ByteArray(getArcLen());
 			l.counter = 0;
 			//Zero
 			l.append_u8((byte)0);

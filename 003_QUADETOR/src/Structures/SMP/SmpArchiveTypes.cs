@@ -22,5 +22,25 @@ namespace QUADETOR.Structures.SMP
         ARCH_ELMER = 6,
         ARCH_PMAX = 7,
         ARCH_PQEVENTWAVE = 8,
+        /// <summary>
+        /// The last archive type; a higher value names no archive.
+        /// </summary>
+        SmpArchive_ArchiveObjects = ARCH_PQEVENTWAVE,
+    }
+
+    /// <summary>
+    /// The archive type codes as the archive requests carry them (byte), the same codes as SmpArchiveTypes.
+    /// </summary>
+    public enum SmpArchiveSxMType : byte
+    {
+        MainSxM = (byte)SmpArchiveTypes.ARCH_MAIN,
+        Profile1SxM = (byte)SmpArchiveTypes.ARCH_SPROFILE,
+        Profile2SxM = (byte)SmpArchiveTypes.ARCH_MPROFILE,
+        LogSxM = (byte)SmpArchiveTypes.ARCH_LOG,
+        PQMainSxM = (byte)SmpArchiveTypes.ARCH_PQMAIN,
+        PQEventsSxM = (byte)SmpArchiveTypes.ARCH_PQEVENTS,
+        ElectricityMeterSxM = (byte)SmpArchiveTypes.ARCH_ELMER,
+        PmaxSxM = (byte)SmpArchiveTypes.ARCH_PMAX,
+        PQwave = (byte)SmpArchiveTypes.ARCH_PQEVENTWAVE,
     }
 }
