@@ -65,6 +65,7 @@ namespace Device
             image[0x30] = new byte[314];          // SmpOutputConfig
             image[0x52] = new byte[310];          // SmpPqSettings
             image[0x32] = new byte[152];          // SmpElectricityMeterConfig
+            Text(image[0x32], 57, "EUR");         // CurrencyCode, after 3x6 tariff bytes, interval, input, 9 rates
             image[0x34] = new byte[369];          // SmpElmerActData
             image[0x1F] = new byte[64];           // SmpNotebook: object, measure name
             Text(image[0x1F], 0, "Stand-in object");
