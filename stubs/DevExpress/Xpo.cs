@@ -117,6 +117,15 @@ namespace DevExpress.Xpo
                 return false;
             if (IsNumber(a) && IsNumber(b))
                 return Convert.ToDouble(a) == Convert.ToDouble(b);
+            Type t = a.GetType();
+            if (t.IsValueType && t == b.GetType() && t.Namespace != "System")
+            {
+                // a struct (composite key) compares by its persistent properties, not by its fields
+                foreach (PropertyInfo p in t.GetProperties(BindingFlags.Public | BindingFlags.Instance))
+                    if (!p.IsDefined(typeof(NonPersistentAttribute), true) && !Same(p.GetValue(a, null), p.GetValue(b, null)))
+                        return false;
+                return true;
+            }
             Array x = a as Array;
             Array y = b as Array;
             if (x == null || y == null || x.Length != y.Length)

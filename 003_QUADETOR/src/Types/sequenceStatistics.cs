@@ -33,6 +33,8 @@ namespace QUADETOR.Types
             // For an even count this takes the upper of the two middle elements; for example with
             // 4 values it is data[2].
             Median = data[count / 2];
+            Minimum = data[0];
+            Maximum = data[count - 1];
 
             double mean = 0;
             foreach (double value in data)
