@@ -10,6 +10,8 @@ using Xunit;
 
 namespace Quadetor.Tests
 {
+    // XpoDefault is static: tests that reconnect it share this collection so they do not run in parallel
+    [Collection("XpoDefault")]
     public class PersistenceTests
     {
         private static readonly DateTime Monday = new DateTime(2020, 3, 2, 12, 0, 0);
