@@ -814,6 +814,7 @@ namespace Syletix.DAL
             // new procedure needs a new entry here and a matching embedded script.
             if (isStoredProcedurePresent(db, "DAL_SP_ClearArcElmerByIdentity")
 	    && isStoredProcedurePresent(db, "DAL_SP_ClearArcElmerByMeasure")
+	    && isStoredProcedurePresent(db, "DAL_SP_ClearArcElmerByObject")
 	    && isStoredProcedurePresent(db, "DAL_SP_ClearArcLogByIdentity")
 	    && isStoredProcedurePresent(db, "DAL_SP_ClearArcLogByMeasure")
 	    && isStoredProcedurePresent(db, "DAL_SP_ClearArcLogByObject")

@@ -1,0 +1,10 @@
+IF OBJECT_ID(N'dbo.DAL_SP_ClearArcPqMainByObject', N'P') IS NOT NULL
+    DROP PROCEDURE dbo.DAL_SP_ClearArcPqMainByObject
+GO
+CREATE PROCEDURE dbo.DAL_SP_ClearArcPqMainByObject
+    @id int
+AS
+    DELETE FROM dbo.SmpArchivePQMainDB
+    WHERE keymeasName IN (SELECT m.Id FROM dbo.SmpMeasNameDB m
+        INNER JOIN dbo.SmpIdentifyDB i ON i.Id = m.identifyDB WHERE i.objekt = @id)
+GO

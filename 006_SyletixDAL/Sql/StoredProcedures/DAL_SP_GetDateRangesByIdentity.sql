@@ -1,0 +1,27 @@
+IF OBJECT_ID(N'dbo.DAL_SP_GetDateRangesByIdentity', N'P') IS NOT NULL
+    DROP PROCEDURE dbo.DAL_SP_GetDateRangesByIdentity
+GO
+CREATE PROCEDURE dbo.DAL_SP_GetDateRangesByIdentity
+    @id int
+AS
+    SET NOCOUNT ON
+    DECLARE @m TABLE (Id int PRIMARY KEY)
+    INSERT INTO @m SELECT Id FROM dbo.SmpMeasNameDB WHERE identifyDB = @id
+    SELECT 'SmpArchiveMainDB' AS Name, MIN(keyTime) AS MINTIME, MAX(keyTime) AS MAXTIME FROM dbo.SmpArchiveMainDB WHERE keymeasName IN (SELECT Id FROM @m)
+    UNION ALL
+    SELECT 'SmpArchiveSProfileRecDB' AS Name, MIN(keyTime) AS MINTIME, MAX(keyTime) AS MAXTIME FROM dbo.SmpArchiveSMProfileRecDB WHERE keymeasName IN (SELECT Id FROM @m) AND SxMProfile = 1
+    UNION ALL
+    SELECT 'SmpArchiveMProfileRecDB' AS Name, MIN(keyTime) AS MINTIME, MAX(keyTime) AS MAXTIME FROM dbo.SmpArchiveSMProfileRecDB WHERE keymeasName IN (SELECT Id FROM @m) AND SxMProfile = 0
+    UNION ALL
+    SELECT 'SmpArchiveLogDB' AS Name, MIN(keyTime) AS MINTIME, MAX(keyTime) AS MAXTIME FROM dbo.SmpArchiveLogDB WHERE keymeasName IN (SELECT Id FROM @m)
+    UNION ALL
+    SELECT 'SmpArchivePQMainDB' AS Name, MIN(keyTime) AS MINTIME, MAX(keyTime) AS MAXTIME FROM dbo.SmpArchivePQMainDB WHERE keymeasName IN (SELECT Id FROM @m)
+    UNION ALL
+    SELECT 'SmpArchivePQEventDB' AS Name, MIN(keyTime) AS MINTIME, MAX(keyTime) AS MAXTIME FROM dbo.SmpArchivePQEventDB WHERE keymeasName IN (SELECT Id FROM @m)
+    UNION ALL
+    SELECT 'SmpArchiveElmerDB' AS Name, MIN(keyTime) AS MINTIME, MAX(keyTime) AS MAXTIME FROM dbo.SmpArchiveElmerDB WHERE keymeasName IN (SELECT Id FROM @m)
+    UNION ALL
+    SELECT 'SmpArchivePmaxDB' AS Name, MIN(keyTime) AS MINTIME, MAX(keyTime) AS MAXTIME FROM dbo.SmpArchivePmaxDB WHERE keymeasName IN (SELECT Id FROM @m)
+    UNION ALL
+    SELECT 'SmpArchivePqEventWaveDB' AS Name, MIN(keyTime) AS MINTIME, MAX(keyTime) AS MAXTIME FROM dbo.SmpArchivePqEventWaveDB WHERE keymeasName IN (SELECT Id FROM @m)
+GO

@@ -1,0 +1,27 @@
+IF OBJECT_ID(N'dbo.DAL_SP_GetRecordCountsByIdentity', N'P') IS NOT NULL
+    DROP PROCEDURE dbo.DAL_SP_GetRecordCountsByIdentity
+GO
+CREATE PROCEDURE dbo.DAL_SP_GetRecordCountsByIdentity
+    @id int
+AS
+    SET NOCOUNT ON
+    DECLARE @m TABLE (Id int PRIMARY KEY)
+    INSERT INTO @m SELECT Id FROM dbo.SmpMeasNameDB WHERE identifyDB = @id
+    SELECT 'SmpArchiveMainDB' AS Name, COUNT(*) AS cnt FROM dbo.SmpArchiveMainDB WHERE keymeasName IN (SELECT Id FROM @m)
+    UNION ALL
+    SELECT 'SmpArchiveSProfileRecDB' AS Name, COUNT(*) AS cnt FROM dbo.SmpArchiveSMProfileRecDB WHERE keymeasName IN (SELECT Id FROM @m) AND SxMProfile = 1
+    UNION ALL
+    SELECT 'SmpArchiveMProfileRecDB' AS Name, COUNT(*) AS cnt FROM dbo.SmpArchiveSMProfileRecDB WHERE keymeasName IN (SELECT Id FROM @m) AND SxMProfile = 0
+    UNION ALL
+    SELECT 'SmpArchiveLogDB' AS Name, COUNT(*) AS cnt FROM dbo.SmpArchiveLogDB WHERE keymeasName IN (SELECT Id FROM @m)
+    UNION ALL
+    SELECT 'SmpArchivePQMainDB' AS Name, COUNT(*) AS cnt FROM dbo.SmpArchivePQMainDB WHERE keymeasName IN (SELECT Id FROM @m)
+    UNION ALL
+    SELECT 'SmpArchivePQEventDB' AS Name, COUNT(*) AS cnt FROM dbo.SmpArchivePQEventDB WHERE keymeasName IN (SELECT Id FROM @m)
+    UNION ALL
+    SELECT 'SmpArchiveElmerDB' AS Name, COUNT(*) AS cnt FROM dbo.SmpArchiveElmerDB WHERE keymeasName IN (SELECT Id FROM @m)
+    UNION ALL
+    SELECT 'SmpArchivePmaxDB' AS Name, COUNT(*) AS cnt FROM dbo.SmpArchivePmaxDB WHERE keymeasName IN (SELECT Id FROM @m)
+    UNION ALL
+    SELECT 'SmpArchivePqEventWaveDB' AS Name, COUNT(*) AS cnt FROM dbo.SmpArchivePqEventWaveDB WHERE keymeasName IN (SELECT Id FROM @m)
+GO
