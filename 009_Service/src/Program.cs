@@ -566,7 +566,8 @@ namespace Service
                 string a = Mes.bd.AvailableDevices.COMSett.Port;                
                 if (a.Substring(0, 3) == "COM")
                 {
-                    AvDevL[DevNo].COMSett = Mes.bd.COMSetting;
+                    AvDevL[DevNo].COMSett = Mes.bd.AvailableDevices.COMSett;
+                    SaveDevToFile();
                     Rep.hd = Mes.hd;
                     Rep.hd.Req = "INFO";
                     Rep.bd.ServiceMessage = "Device setting changed";
@@ -736,7 +737,7 @@ namespace Service
                     
                 }
                 
-                NoOfDev++;
+                NoOfDev = AvDevL.Count + 1;
                 if (ComSelected)
                 {
                     COMSetting.Port = porT;
@@ -770,7 +771,9 @@ namespace Service
             int DevNo = Mes.hd.Device - 1;
             try
             {
-                AvDevL.RemoveAt(DevNo);                
+                AvDevL.RemoveAt(DevNo);
+                // Devices are found by their place in the list: the ones after it move up.
+                for (int j = DevNo; j < AvDevL.Count; j++) AvDevL[j].DevIdentNmbr = j + 1;
                 Rep.bd.ListAvailableDevices = AvDevL;
             }
             catch
@@ -875,10 +878,10 @@ namespace Service
                                 Protocol.COMSetting COMSetting = new Protocol.COMSetting();
                                 COMSetting.DeviceAddress = Identify.DeviceAddr;
                                 COMSetting.Port = (string)PorT;
-                                COMSetting.BaudRate=Mes.bd.COMSetting.BaudRate;
-                                COMSetting.StopBits = Mes.bd.COMSetting.StopBits;
-                                COMSetting.Parity = Mes.bd.COMSetting.Parity;
-                                COMSetting.DataBits = Mes.bd.COMSetting.DataBits;
+                                COMSetting.BaudRate = Mes.bd.AvailableDevices.COMSett.BaudRate;
+                                COMSetting.StopBits = Mes.bd.AvailableDevices.COMSett.StopBits;
+                                COMSetting.Parity = Mes.bd.AvailableDevices.COMSett.Parity;
+                                COMSetting.DataBits = Mes.bd.AvailableDevices.COMSett.DataBits;
                                 AvDevL.Add(new Protocol.AvailableDevices(NoOfDev, Identify, null, COMSetting));
                             }
                         }
@@ -964,11 +967,11 @@ namespace Service
             Rep.hd=Mes.hd;
             hi_priority[Rep.hd.Device]++;           
             Rep.bd.SmpConfig=(SmpConfig)CommunicateSMP(Mes,typeof(SmpConfig));
+            hi_priority[Rep.hd.Device]--;            
             if (Rep.bd.SmpConfig == null)
             {
                 return;
             }
-            hi_priority[Rep.hd.Device]--;            
             SerializeAndSend(Rep);
         }
 
@@ -979,11 +982,11 @@ namespace Service
 
             hi_priority[Rep.hd.Device]++;
             Rep.bd.SmpNotebook =(SmpNotebook) CommunicateSMP(Mes,typeof(SmpNotebook));
+            hi_priority[Rep.hd.Device]--;
             if (Rep.bd.SmpNotebook == null)
             {
                 return;
             }
-            hi_priority[Rep.hd.Device]--;
             SerializeAndSend(Rep);
             
         }
@@ -1011,11 +1014,11 @@ namespace Service
             Rep.hd = Mes.hd;
             hi_priority[Mes.hd.Device]++;
             Rep.bd.SmpIdentify = (SmpIdentify)CommunicateSMP(Mes, typeof(SmpIdentify));
+            hi_priority[Rep.hd.Device]--;
             if (Rep.bd.SmpIdentify == null)
             {
                 return;
             }            
-            hi_priority[Rep.hd.Device]--;
             SerializeAndSend(Rep);
         }
 
@@ -1248,7 +1251,7 @@ namespace Service
                         {                           
                             if (archiveResult[i].isEmpty)
                             {
-                                OperationRezult.AddStoreError((uint)(Mes.bd.ArcSetting.ArcStartAddress+i));                                
+                                OperationRezult.AddStoreError((uint)(ArcRemain+i));                                
                             }
                             if (archiveResult[i] is SmpArchiveMain)
                             {
@@ -1259,7 +1262,7 @@ namespace Service
                     }
                     catch (TimeoutException e)
                     {
-                        OperationRezult.AddTimeOut(new ArchiveInterval(ArcRemain, ArcRemain + (uint)(archiveResult.Count)));
+                        OperationRezult.AddTimeOut(new ArchiveInterval(ArcRemain, ArcRemain + (uint)(Mes.bd.ArcSetting.ArcCount * Mes.bd.ArcSetting.ReplyCount)));
                         ServiceLog.Error("Comm timeout",e);
                         Rep.hd = Mes.hd;
                         Rep.hd.Req = "ERROR";
@@ -1270,7 +1273,7 @@ namespace Service
                     {
                         if (exc.Message.Equals("Timeout"))
                         {
-                            OperationRezult.AddTimeOut(new ArchiveInterval(ArcRemain, ArcRemain + (uint)(archiveResult.Count)));
+                            OperationRezult.AddTimeOut(new ArchiveInterval(ArcRemain, ArcRemain + (uint)(Mes.bd.ArcSetting.ArcCount * Mes.bd.ArcSetting.ReplyCount)));
                             ServiceLog.Error("Comm timeout", exc);
                             Rep.hd = Mes.hd;
                             Rep.hd.Req = "ERROR";
@@ -1280,7 +1283,7 @@ namespace Service
                         else                            
                         {
                             ServiceLog.Error("Bad reply", exc);
-                            OperationRezult.AddBadReply(new ArchiveInterval(ArcRemain, ArcRemain + (uint)(archiveResult.Count)));
+                            OperationRezult.AddBadReply(new ArchiveInterval(ArcRemain, ArcRemain + (uint)(Mes.bd.ArcSetting.ArcCount * Mes.bd.ArcSetting.ReplyCount)));
                             Rep.hd = Mes.hd;
                             Rep.hd.Req = "ERROR";
                             Rep.bd.ServiceMessage = "Bad reply: " + exc.Message;
@@ -1356,8 +1359,7 @@ namespace Service
                     {
                         ServiceLog.Error("Check IP or Port format" + e);
                         Protocol.Msg Rep_err = new Protocol.Msg();
-                        Rep_err.hd = Mes.hd;
-                        Rep_err.hd.Req = "ERROR";
+                        Rep_err.hd = ErrorHead(Mes.hd);
                         Rep_err.bd.ServiceMessage = "Check device IP address format: (XXX.XXX.XXX.XXX:PORT, ";
                         SerializeAndSend(Rep_err);
                         return null;
@@ -1373,8 +1375,7 @@ namespace Service
                 {
                     ServiceLog.Error("Some error while selecting comm protocol");
                     Protocol.Msg Rep_err = new Protocol.Msg();
-                    Rep_err.hd = Mes.hd;
-                    Rep_err.hd.Req = "ERROR";
+                    Rep_err.hd = ErrorHead(Mes.hd);
                     Rep_err.bd.ServiceMessage = "Some error while selecting comm protocol";
                     SerializeAndSend(Rep_err);
                     return null;
@@ -1385,8 +1386,7 @@ namespace Service
                 Console.WriteLine(exception);
                 ServiceLog.Error("Some comm error: " + exception.Message);
                 Protocol.Msg Rep = new Protocol.Msg();
-                Rep.hd = Mes.hd;
-                Rep.hd.Req = "ERROR";
+                Rep.hd = ErrorHead(Mes.hd);
                 Rep.bd.ServiceMessage = "Some comm error: "+exception.Message;                
                 SerializeAndSend(Rep);
                 return null;
@@ -1396,8 +1396,7 @@ namespace Service
                 Console.WriteLine(e);
                 ServiceLog.Fatal("Unsupported exception", e);
                 Protocol.Msg Rep = new Protocol.Msg();
-                Rep.hd = Mes.hd;
-                Rep.hd.Req = "ERROR";
+                Rep.hd = ErrorHead(Mes.hd);
                 Rep.bd.ServiceMessage = "Unsuported exception: " + e.Message;
                 SerializeAndSend(Rep);
                 return null;
@@ -1435,6 +1434,21 @@ namespace Service
             
         }
 
+        /// <summary>
+        /// Header of an ERROR reply: a copy, so that the request keeps its own header.
+        /// </summary>
+        static Protocol.MsgHead ErrorHead(Protocol.MsgHead hd)
+        {
+            Protocol.MsgHead err = new Protocol.MsgHead();
+            err.ClAddr = hd.ClAddr;
+            err.Qname = hd.Qname;
+            err.SvAddr = hd.SvAddr;
+            err.msgID = hd.msgID;
+            err.Device = hd.Device;
+            err.Req = "ERROR";
+            return err;
+        }
+
         public static QuadetorStructure CommunicateSMP(Protocol.Msg Mes, Type typ)
         {            
             QuadetorStructure returnStructure = null;
@@ -1456,8 +1470,7 @@ namespace Service
                     Comm = GetComm(Mes);
                     if (Comm == null)
                     {
-                        Rep.hd = Mes.hd;
-                        Rep.hd.Req = "ERROR";
+                        Rep.hd = ErrorHead(Mes.hd);
                         Rep.bd.ServiceMessage = "Communication error";
                         SerializeAndSend(Rep);
                         link_available[Mes.hd.Device] = true;
@@ -1472,8 +1485,7 @@ namespace Service
                 {
                     Console.WriteLine(exception);
                     ServiceLog.Error("Some Open/Close port error: " + exception.Message);
-                    Rep.hd = Mes.hd;
-                    Rep.hd.Req = "ERROR";
+                    Rep.hd = ErrorHead(Mes.hd);
                     Rep.bd.ServiceMessage = "Some Open/Close port error: " + exception.Message;
                     SerializeAndSend(Rep);
                     link_available[Mes.hd.Device] = true;
@@ -1483,8 +1495,7 @@ namespace Service
                 {
                     Console.WriteLine(e);
                     ServiceLog.Fatal("Unsupported exception", e);
-                    Rep.hd = Mes.hd;
-                    Rep.hd.Req = "ERROR";
+                    Rep.hd = ErrorHead(Mes.hd);
                     Rep.bd.ServiceMessage = "Unsupported exception: " + e.Message;
                     SerializeAndSend(Rep);
                     link_available[Mes.hd.Device] = true;
