@@ -310,9 +310,8 @@ namespace DevExpress.Xpo
         {
             if (Equals(propertyValueHolder, newValue))
                 return false;
-            T oldValue = propertyValueHolder;
             propertyValueHolder = newValue;
-            OnChanged(propertyName, oldValue, newValue);
+            OnChanged();
             return true;
         }
 
@@ -327,19 +326,18 @@ namespace DevExpress.Xpo
 
         protected bool SetDelayedPropertyValue<T>(string propertyName, T newValue)
         {
-            T oldValue = GetDelayedPropertyValue<T>(propertyName);
-            if (Equals(oldValue, newValue))
+            if (Equals(GetDelayedPropertyValue<T>(propertyName), newValue))
                 return false;
             delayedValues[propertyName] = newValue;
-            OnChanged(propertyName, oldValue, newValue);
+            OnChanged();
             return true;
         }
 
-        private void OnChanged(string propertyName, object oldValue, object newValue)
+        private void OnChanged()
         {
             ObjectChangeEventHandler handler = Changed;
             if (handler != null)
-                handler(this, new ObjectChangeEventArgs(ObjectChangeReason.PropertyChanged, propertyName, oldValue, newValue));
+                handler(this, new ObjectChangeEventArgs(ObjectChangeReason.PropertyChanged));
         }
 
         /// <summary>Stores the object in its session's store.</summary>
@@ -381,18 +379,12 @@ namespace DevExpress.Xpo
 
     public class ObjectChangeEventArgs : EventArgs
     {
-        public ObjectChangeEventArgs(ObjectChangeReason reason, string propertyName, object oldValue, object newValue)
+        public ObjectChangeEventArgs(ObjectChangeReason reason)
         {
             Reason = reason;
-            PropertyName = propertyName;
-            OldValue = oldValue;
-            NewValue = newValue;
         }
 
         public ObjectChangeReason Reason { get; private set; }
-        public string PropertyName { get; private set; }
-        public object OldValue { get; private set; }
-        public object NewValue { get; private set; }
     }
 
     /// <summary>The stored objects of a class (and its descendants) that fit the criteria, read from the
