@@ -18,7 +18,7 @@ namespace QUADETOR.GUILib
             grid.ToolbarVisible = false;
             // The grid is disabled rather than made read-only: it has no read-only mode.
             grid.Enabled = !readOnly;
-            this.Size = new System.Drawing.Size(500, 450);
+            this.Size = new System.Drawing.Size(700, 450);
             this.Controls.Add(grid);
             this.pqSettings = pqSettings;
         }

@@ -102,6 +102,12 @@ namespace DevExpress.XtraEditors
         {
             get { return properties; }
         }
+
+        public int Position
+        {
+            get { return Value; }
+            set { Value = value; }
+        }
     }
 
     /// <summary>Text editor whose EditValue is its text; EditValueChanged fires when the text really changes.</summary>
@@ -250,6 +256,11 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemProgressBar : RepositoryItem
     {
+        public int Maximum
+        {
+            get { return ((ProgressBar)owner).Maximum; }
+            set { ((ProgressBar)owner).Maximum = value; }
+        }
     }
 
     public class RepositoryItemTextEdit : RepositoryItem

@@ -1,7 +1,7 @@
 // A plain stand-in for the meter: one SMP power-quality meter (a device that these machines lack),
 // which 009_Service and 002_QUADETORGUILib reach over TCP with the long frames of 003_QUADETOR.
 // It keeps a memory image (identity, configuration blocks, archive pointers) and answers each
-// request from it; the set requests overwrite the matching block.
+// request from it; the set requests overwrite the matching block, a clear of the M profile empties it.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -25,7 +25,7 @@ namespace Device
         static readonly ushort[] arcLen = { 0, 101, 101, 29, 45, 29, 107, 15, 532 };
         static readonly byte[] arcTimeAt = { 1, 1, 1, 3, 1, 2, 1, 1, 1 };
         static readonly uint[] arcMax = { 1000, 500, 120, 200, 300, 200, 400, 24, 50 };
-        static readonly int[] arcCur = { 96, 48, 3, 10, 14, 5, 24, 2, 2 };
+        readonly int[] arcCur = { 96, 48, 3, 10, 14, 5, 24, 2, 2 };
         static readonly uint[] arcInterval = { 0, 900, 2592000, 3600, 600, 7200, 3600, 2592000, 7200 };
 
         /// <summary>Blocks of the memory image by the type of the request that reads them.</summary>
@@ -34,13 +34,12 @@ namespace Device
         static readonly Dictionary<byte, byte> setToGet = new Dictionary<byte, byte>
         {
             { 0x4F, 0x4E }, { 0x27, 0x26 }, { 0x31, 0x30 }, { 0x53, 0x52 }, { 0x23, 0x23 },
-            { 0x1A, 0x1B }, { 0x29, 0x28 }, { 0x33, 0x32 }, { 0x20, 0x1F }
+            { 0x29, 0x28 }, { 0x20, 0x1F }
         };
         byte[] identify = new byte[14];
         byte[] info1 = { 0, 0, 0, 1, 0, 4, 0, 7, 0, 1 };
         byte[] info2 = { 0, 0, 0, 2, 0, 12, 0, 40, 0, 5, 0, 20, 0, 3, 0, 0, 0, 8 };
         byte[] info4 = { 0, 0, 0, 4, 0, 35, 0, 150, 0, 9, 0, 60, 0, 11, 0, 90, 0, 45 };
-        long clockOffsetMs;
         TcpListener listener;
 
         public Meter(byte deviceAddress)
@@ -57,10 +56,15 @@ namespace Device
             Put(image[0x4E], 15, 3001, 2);        // QUADETOR port
             Put(image[0x4E], 17, 502, 2);         // ModBus port
             Put(image[0x4E], 19, 80, 2);          // Web port
+            image[0x4E][33] = image[0x4E][34] = 110; // UI and PQS windows 10 min
+            Put(image[0x4E], 35, 900, 2);         // Pmax window 15 min
+            image[0x4E][39] = 10;                 // flicker: Pst 10 min, Plt 12 Pst
+            Put(image[0x4E], 40, 12, 2);
             image[0x26] = new byte[24];           // SmpInstallConfig
-            Put(image[0x26], 0, 400, 2);
-            Put(image[0x26], 4, 5, 2);
-            Put(image[0x26], 8, 5000, 2);
+            Put(image[0x26], 0, 0xFFFFFFFF, 4);   // voltage connected directly
+            Put(image[0x26], 4, 0x00050005, 4);   // current transformer 5/5 A
+            Put(image[0x26], 8, 50, 2);           // 50 Hz
+            image[0x26][10] = 5;                  // 4-wire measurement
             Put(image[0x26], 11, (ulong)BitConverter.ToUInt32(BitConverter.GetBytes(230f), 0), 4);
             image[0x30] = new byte[314];          // SmpOutputConfig
             image[0x52] = new byte[310];          // SmpPqSettings
@@ -191,7 +195,7 @@ namespace Device
                 {
                     byte[] rtc = new byte[10];
                     Put(rtc, 0, 1, 2);
-                    Put(rtc, 2, (ulong)((long)Now() + clockOffsetMs), 8);
+                    Put(rtc, 2, Now(), 8);
                     replies.Add(Reply(own, type, rtc));
                 }
                 else if (type == 0x46 && body.Length == 4)
@@ -211,17 +215,20 @@ namespace Device
                     Array.Copy(body, 8, image[block], 0, Math.Min(body.Length - 8, image[block].Length));
                     replies.Add(Reply(own, type, new byte[1]));
                 }
-                else if (type == 0x10 && body.Length == 18)
-                {
-                    clockOffsetMs = (long)Get(body, 10, 8) - (long)Now();
-                    replies.Add(Reply(own, type, new byte[1]));
-                }
                 else if (type == 0x37 && body.Length == 2)
                 {
                     Array.Copy(body, 0, image[0x36], 80, 2); // SProfileDay in the profile status
                     replies.Add(Reply(own, type, new byte[1]));
                 }
-                else if (type == 0x00 || type == 0x12 || type == 0x38)
+                else if (type == 0x38 && body.Length == 8)
+                {
+                    // The M profile is emptied: no records, no maxima, the clear time in the profile status.
+                    arcCur[2] = 0;
+                    Array.Clear(image[0x36], 40, 40);
+                    Put(image[0x36], 91, Now(), 8);
+                    replies.Add(Reply(own, type, new byte[1]));
+                }
+                else if (type == 0x00)
                     replies.Add(Reply(own, type, new byte[1]));
                 else if (type != 0x23 && image.ContainsKey(type))
                     replies.Add(Reply(own, type, image[type]));

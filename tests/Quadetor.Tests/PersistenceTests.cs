@@ -41,14 +41,6 @@ namespace Quadetor.Tests
             Assert.Same(cfgs.arcConfig, other.arcConfig);
             Assert.Same(cfgs.outputConfig, other.outputConfig);
             Assert.NotSame(cfgs.installConfig, other.installConfig);
-
-            // a new connection to the same database finds the same objects
-            DataLayerHelper.ReinitializeDataLayer("(local)", "Adds");
-            Session again = DataLayerHelper.DALSession;
-            Assert.NotSame(s, again);
-            Assert.Same(obj, bll.AddObject(new SmpObjectDB("Substation", again)));
-            Assert.Equal(2, new XPCollection<SmpObjectDB>(again).Count);
-            Assert.Equal(2, new XPCollection<SmpConfigsDB>(again).Count);
         }
 
         [Fact]

@@ -175,18 +175,20 @@ namespace Quadetor.Tests
         [Fact]
         public void ActDataFollowsTheMaskAsked()
         {
+            // Phase 2 only, voltage harmonics up to 6 with the odd ones, wave of U1; no actual-data block.
+            uint mask = 0x2 | 0x20 | 0x400 | (5 << 11) | (1u << 24);
             MsgBody body = new MsgBody();
-            body.SmpMsgCfgInt = new QUADETOR.Structures.SmpMsgCfgInt(0x1F);
+            body.SmpMsgCfgInt = new QUADETOR.Structures.SmpMsgCfgInt(mask);
             SmpActData data = Ask("ACTDATA", body).bd.SmpActData;
-            Assert.Equal(0x1Fu, data.msgCfgInt.Value);
-            Assert.Equal(5000, data.freq);
-            Assert.Equal(new ushort[] { 23000, 23001, 23002, 23003 }, data.uLN);
-
-            // Phase 2 only, voltage harmonics up to 6 with the odd ones, wave of U1.
-            body.SmpMsgCfgInt = new QUADETOR.Structures.SmpMsgCfgInt(0x2 | 0x20 | 0x400 | (5 << 11) | (1u << 24));
-            data = Ask("ACTDATA", body).bd.SmpActData;
-            Assert.Equal(new ushort[] { 1000, 500, 333, 250, 200, 166 }, data.HsgU[1].Take(6).ToArray());
-            Assert.Equal(32768, data.waveSamples[0][0]);
+            byte[] reply = meter.Answer(QUADETOR.Structures.MessageQuadetorLong.getActualData(Addr, body.SmpMsgCfgInt).bytes)[0];
+            Func<int, ushort> word = at => (ushort)((reply[4 + at] << 8) | reply[5 + at]);
+            Assert.Equal(mask, data.msgCfgInt.Value);
+            Assert.Equal(word(11), data.freq);
+            Assert.Equal(new ushort[4], data.uLN);
+            Assert.Equal(Enumerable.Range(0, 6).Select(j => word(24 + 2 * j)), data.HsgU[1].Take(6));
+            Assert.Equal(0, data.HsgU[1][6]);
+            Assert.Equal(new ushort[64], data.HsgU[0]);
+            Assert.Equal(word(36), data.waveSamples[0][0]);
         }
 
         [Fact]

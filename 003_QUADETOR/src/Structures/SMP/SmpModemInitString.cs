@@ -31,7 +31,7 @@ namespace QUADETOR.Structures.SMP
         public override void fromByteArray(ByteArray structure)
         {
             _quadetorString = new QuadetorString(SmpModemInitStringSize);
-            byte[] data = structure.read_ByteArray(0, SmpModemInitStringSize).bytes;
+            structure.read_ByteArray(0, SmpModemInitStringSize).bytes.CopyTo(_quadetorString.bytes, 0);
         }
 
         public override ByteArray toByteArray()
