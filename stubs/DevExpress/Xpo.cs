@@ -5,7 +5,6 @@
 // database's place. Saved objects are kept in it as they are, so every session on the same connection
 // string (a reconnect included) finds the same objects.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using DevExpress.Data.Filtering;
@@ -42,10 +41,10 @@ namespace DevExpress.Xpo
         }
 
         /// <summary>Returns the data layer of the store for this connection string, creating the store the
-        /// first time unless the option forbids it.</summary>
+        /// first time (the project always passes DatabaseAndSchema).</summary>
         public static IDataLayer GetDataLayer(string connectionString, AutoCreateOption autoCreateOption)
         {
-            return ObjectStore.Get(connectionString ?? "", autoCreateOption);
+            return ObjectStore.Get(connectionString ?? "");
         }
     }
 
@@ -54,37 +53,21 @@ namespace DevExpress.Xpo
     {
         private static readonly Dictionary<string, ObjectStore> stores = new Dictionary<string, ObjectStore>();
 
-        internal readonly AutoCreateOption AutoCreateOption;
         internal readonly List<XPLiteObject> Objects = new List<XPLiteObject>();
-        internal readonly HashSet<Type> Tables = new HashSet<Type>();
         private readonly Dictionary<Type, int> lastKeys = new Dictionary<Type, int>();
 
-        private ObjectStore(AutoCreateOption autoCreateOption)
-        {
-            AutoCreateOption = autoCreateOption;
-        }
-
-        internal static ObjectStore Get(string connectionString, AutoCreateOption autoCreateOption)
+        internal static ObjectStore Get(string connectionString)
         {
             lock (stores)
             {
                 ObjectStore store;
                 if (!stores.TryGetValue(connectionString, out store))
                 {
-                    if (autoCreateOption != AutoCreateOption.DatabaseAndSchema)
-                        throw new InvalidOperationException("Database not found: " + connectionString);
-                    store = new ObjectStore(autoCreateOption);
+                    store = new ObjectStore();
                     stores.Add(connectionString, store);
                 }
                 return store;
             }
-        }
-
-        internal void CreateTable(Type type)
-        {
-            if (KeyMember.Of(type) == null)
-                throw new InvalidOperationException("The class " + type.FullName + " has no key property");
-            Tables.Add(type);
         }
 
         internal int NextKey(Type keyOwner)
@@ -192,14 +175,9 @@ namespace DevExpress.Xpo
             return default(T);
         }
 
-        /// <summary>Creates the tables of the given classes.</summary>
+        /// <summary>The store keeps objects, not tables, so there is no schema to create.</summary>
         public void UpdateSchema(params Type[] types)
         {
-            lock (Store)
-            {
-                foreach (Type t in types)
-                    Store.CreateTable(t);
-            }
         }
 
         /// <summary>The session keeps no copies of stored objects (each query reads the store), so there is
@@ -237,14 +215,6 @@ namespace DevExpress.Xpo
                 return;
             Type type = obj.GetType();
             PropertyInfo key = KeyMember.Of(type);
-            if (key == null)
-                throw new InvalidOperationException("The class " + type.FullName + " has no key property");
-            if (!store.Tables.Contains(type))
-            {
-                if (store.AutoCreateOption != AutoCreateOption.DatabaseAndSchema && store.AutoCreateOption != AutoCreateOption.SchemaOnly)
-                    throw new InvalidOperationException("Table not found: " + type.Name);
-                store.Tables.Add(type);
-            }
             KeyAttribute keyAttr = (KeyAttribute)Attribute.GetCustomAttribute(key, typeof(KeyAttribute), true);
             if (keyAttr.AutoGenerate && key.PropertyType == typeof(int) && (int)key.GetValue(obj, null) == 0)
                 key.SetValue(obj, store.NextKey(key.DeclaringType), null);
@@ -387,23 +357,16 @@ namespace DevExpress.Xpo
         public ObjectChangeReason Reason { get; private set; }
     }
 
-    /// <summary>The stored objects of a class (and its descendants) that fit the criteria, read from the
-    /// store when first used.</summary>
-    public class XPCollection<T> : IEnumerable<T>
+    /// <summary>The stored objects of a class (and its descendants), read from the store when first
+    /// used.</summary>
+    public class XPCollection<T>
     {
         private readonly Session session;
-        private readonly CriteriaOperator criteria;
         private List<XPLiteObject> objects;
 
         public XPCollection(Session session)
-            : this(session, null)
-        {
-        }
-
-        public XPCollection(Session session, CriteriaOperator criteria)
         {
             this.session = session;
-            this.criteria = criteria;
         }
 
         private List<XPLiteObject> Objects
@@ -411,7 +374,7 @@ namespace DevExpress.Xpo
             get
             {
                 if (objects == null)
-                    objects = session.Select(typeof(T), criteria);
+                    objects = session.Select(typeof(T), null);
                 return objects;
             }
         }
@@ -424,17 +387,6 @@ namespace DevExpress.Xpo
         public T this[int index]
         {
             get { return (T)(object)Objects[index]; }
-        }
-
-        public IEnumerator<T> GetEnumerator()
-        {
-            foreach (XPLiteObject o in Objects)
-                yield return (T)(object)o;
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
         }
     }
 
@@ -471,26 +423,22 @@ namespace DevExpress.Xpo
     {
     }
 
+    /// <summary>Column size of a database; the store keeps values as they are and does not read it.</summary>
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
     public sealed class SizeAttribute : Attribute
     {
         public SizeAttribute(int size)
         {
-            Size = size;
         }
-
-        public int Size { get; private set; }
     }
 
+    /// <summary>Column type of a database; the store keeps values as they are and does not read it.</summary>
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
     public sealed class DbTypeAttribute : Attribute
     {
         public DbTypeAttribute(string dbColumnTypeName)
         {
-            DbColumnTypeName = dbColumnTypeName;
         }
-
-        public string DbColumnTypeName { get; private set; }
     }
 }
 
@@ -527,13 +475,10 @@ namespace DevExpress.Xpo.Exceptions
 
 namespace DevExpress.Xpo.DB
 {
-    /// <summary>Whether a data layer may create the database and its tables.</summary>
+    /// <summary>Whether a data layer may create the database and its tables; the project asks for both.</summary>
     public enum AutoCreateOption
     {
-        DatabaseAndSchema,
-        SchemaOnly,
-        None,
-        SchemaAlreadyExists
+        DatabaseAndSchema
     }
 }
 
@@ -556,13 +501,9 @@ namespace DevExpress.Data.Filtering
     {
         internal abstract bool Fit(object obj);
 
-        /// <summary>Both criteria; a null side leaves the other.</summary>
+        /// <summary>Both criteria (the project combines only non-null ones).</summary>
         public static CriteriaOperator operator &(CriteriaOperator left, CriteriaOperator right)
         {
-            if (ReferenceEquals(left, null))
-                return right;
-            if (ReferenceEquals(right, null))
-                return left;
             return new GroupOperator(left, right);
         }
 
