@@ -128,7 +128,7 @@ namespace DevExpress.XtraEditors
 
         public event EventHandler EditValueChanged;
 
-        public virtual object EditValue
+        public object EditValue
         {
             get { return Text; }
             set { Text = value == null ? "" : Convert.ToString(value, CultureInfo.CurrentCulture); }
@@ -139,11 +139,6 @@ namespace DevExpress.XtraEditors
             base.OnTextChanged(e);
             if (Text == lastText) return;
             lastText = Text;
-            OnEditValueChanged(e);
-        }
-
-        protected virtual void OnEditValueChanged(EventArgs e)
-        {
             if (EditValueChanged != null) EditValueChanged(this, e);
         }
     }
@@ -183,12 +178,6 @@ namespace DevExpress.XtraEditors
                 setText();
                 OnValueChanged();
             }
-        }
-
-        public override object EditValue
-        {
-            get { return value; }
-            set { Value = value == null ? 0m : Convert.ToDecimal(value, CultureInfo.CurrentCulture); }
         }
 
         private void setText()
@@ -293,7 +282,6 @@ namespace DevExpress.XtraEditors.Controls
 {
     public enum EditValueChangedFiringMode
     {
-        Default,
         Buffered
     }
 
@@ -308,24 +296,17 @@ namespace DevExpress.XtraEditors.Controls
 
 namespace DevExpress.XtraEditors.Mask
 {
+    /// <summary>The mask types that SmpConfigPanel.resx names.</summary>
     public enum MaskType
     {
         None,
-        DateTime,
-        DateTimeAdvancingCaret,
         Numeric,
-        RegEx,
-        Regular,
-        Simple,
-        Custom
+        RegEx
     }
 
     public enum AutoCompleteType
     {
-        Default,
-        None,
-        Strong,
-        Optimistic
+        Default
     }
 
     /// <summary>Input mask settings, kept for the editor.</summary>
