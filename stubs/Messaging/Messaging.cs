@@ -1,8 +1,9 @@
 // Stand-in for System.Messaging (MSMQ private queues), which is a Windows service; Mono's own
 // System.Messaging fails for this code (new Message().BodyStream is null, FormatName:Direct=TCP:
 // paths are not parsed, BeginReceive/EndReceive return nothing).
-// Only the members that 001_Client and 009_Service call. A private queue is a folder under one root
-// folder on this machine: the environment variable QUADETOR_MSMQ_ROOT, or <temp>/quadetor-msmq.
+// Only the members that 001_Client and 009_Service call (and Root, RootVariable for the tests).
+// A private queue is a folder under one root folder on this machine: the environment variable
+// QUADETOR_MSMQ_ROOT, or <temp>/quadetor-msmq.
 // ".\Private$\X" and "FormatName:Direct=TCP:<host>\private$\X" both name the local queue X (any case).
 // Each message is one file; a receiver claims it by creating its lock file, so it is received once
 // even between two processes, oldest first.
@@ -24,13 +25,11 @@ namespace System.Messaging
         }
     }
 
+    /// <summary>Bodies travel as the bytes of BodyStream, so the formatter's types are not used.</summary>
     public class XmlMessageFormatter
     {
-        public Type[] TargetTypes { get; private set; }
-
         public XmlMessageFormatter(Type[] targetTypes)
         {
-            TargetTypes = targetTypes;
         }
     }
 
