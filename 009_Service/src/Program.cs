@@ -1437,7 +1437,7 @@ namespace Service
         /// <summary>
         /// Header of an ERROR reply: a copy, so that the request keeps its own header.
         /// </summary>
-        static Protocol.MsgHead ErrorHead(Protocol.MsgHead hd)
+        public static Protocol.MsgHead ErrorHead(Protocol.MsgHead hd)
         {
             Protocol.MsgHead err = new Protocol.MsgHead();
             err.ClAddr = hd.ClAddr;
