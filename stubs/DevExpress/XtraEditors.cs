@@ -134,7 +134,7 @@ namespace DevExpress.XtraEditors
 
         public event EventHandler EditValueChanged;
 
-        public virtual object EditValue
+        public object EditValue
         {
             get { return Text; }
             set { Text = value == null ? "" : Convert.ToString(value, CultureInfo.CurrentCulture); }
@@ -145,11 +145,6 @@ namespace DevExpress.XtraEditors
             base.OnTextChanged(e);
             if (Text == lastText) return;
             lastText = Text;
-            OnEditValueChanged(e);
-        }
-
-        protected virtual void OnEditValueChanged(EventArgs e)
-        {
             if (EditValueChanged != null) EditValueChanged(this, e);
         }
     }
@@ -189,12 +184,6 @@ namespace DevExpress.XtraEditors
                 setText();
                 OnValueChanged();
             }
-        }
-
-        public override object EditValue
-        {
-            get { return value; }
-            set { Value = value == null ? 0m : Convert.ToDecimal(value, CultureInfo.CurrentCulture); }
         }
 
         private void setText()
@@ -304,7 +293,6 @@ namespace DevExpress.XtraEditors.Controls
 {
     public enum EditValueChangedFiringMode
     {
-        Default,
         Buffered
     }
 
@@ -319,24 +307,17 @@ namespace DevExpress.XtraEditors.Controls
 
 namespace DevExpress.XtraEditors.Mask
 {
+    /// <summary>The mask types that SmpConfigPanel.resx names.</summary>
     public enum MaskType
     {
         None,
-        DateTime,
-        DateTimeAdvancingCaret,
         Numeric,
-        RegEx,
-        Regular,
-        Simple,
-        Custom
+        RegEx
     }
 
     public enum AutoCompleteType
     {
-        Default,
-        None,
-        Strong,
-        Optimistic
+        Default
     }
 
     /// <summary>Input mask settings, kept for the editor.</summary>
