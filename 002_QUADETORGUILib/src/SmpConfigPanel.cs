@@ -178,9 +178,9 @@ namespace QUADETOR.GUILib
             this.lblComm.Text = this._identify.DeviceType.CommTypeString();
             if (lblComm.Text == "") lblComm.Text = "---";
 
-            // The low three bits select the protocol list entry. Values 6 and 7 have no entry and
+            // The low three bits select the protocol list entry. Values 5 to 7 have no entry and
             // show as the first item. Bit 0x10 is the non-transparent-line flag.
-            if ((_config.Protocol & 0x07) > 0x0005)
+            if ((_config.Protocol & 0x07) > 0x0004)
             {
                 cmbProtocol.SelectedIndex = 0;
             }
