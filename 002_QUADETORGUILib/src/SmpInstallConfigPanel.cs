@@ -149,8 +149,8 @@ namespace QUADETOR.GUILib
             if (!is4f && cmbMeasureMethod.SelectedIndex == 5)
                 cmbMeasureMethod.SelectedIndex = 2;
 
-            // Any frequency other than 50 selects index 1.
-            cmbDefFreq.SelectedIndex = _installConfig.defFreq == 50 ? 0 : 1;
+            // Any frequency other than 50 leaves the combo with no selection.
+            cmbDefFreq.SelectedIndex = _installConfig.defFreq == 50 ? 0 : -1;
 
             // The stored nominal power is scaled by both ratio values and divided by 1000 for
             // display in kVA. For example, NomPwr 500 with MTN 100 and MTP 20 gives 1000 kVA.
