@@ -785,7 +785,7 @@ namespace QUADETOR.GUILib
 
 
             //Event State Change Type
-            cmbOEStateChange.SelectedIndex = _outputConfig.Udalost[th][oldSel].ZmenaStavuCfg & 0xEF;
+            cmbOEStateChange.SelectedIndex = _outputConfig.Udalost[th][oldSel].ZmenaStavuCfg & 0x7F;
 
             // A stored float outside Decimal's range makes the conversion throw. The exception is
             // only logged, so the previous limit and hysteresis stay shown.
