@@ -175,6 +175,7 @@ namespace QUADETOR.Communication
             catch (System.Exception ex)
             {
                 log.Fatal("Unsupported exception", ex);
+                throw;
             }
             finally
             {
@@ -282,6 +283,10 @@ namespace QUADETOR.Communication
                 {
                     txTry++;
                     log.Fatal("Unsupported exception", ex);
+                    if (txTry >= 3)
+                    {
+                        throw;
+                    }
                 }
                 finally
                 {
