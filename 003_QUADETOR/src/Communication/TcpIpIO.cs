@@ -61,6 +61,8 @@ namespace QUADETOR.Communication
 				{
 					// The timeout is set before Connect, so blocking receives never wait more than
 					// 10 s.
+					if (socket != null) socket.Close();
+					socket = new Socket(ipEndPoint.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
 					socket.ReceiveTimeout = TCP_TIMEOUT_MS;
 					socket.Connect(ipEndPoint);
 				}
