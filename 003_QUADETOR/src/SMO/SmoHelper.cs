@@ -67,11 +67,11 @@ namespace QUADETOR.SMO
                 //first look for one installed instance
                 RegistryKey localKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Microsoft SQL Server");
                 // second look for multiple instances
-                string[] Instances = (string[])localKey.GetValue("InstalledInstances");
+                string[] Instances = (localKey == null) ? null : (string[])localKey.GetValue("InstalledInstances");
 
                 // The registry pass always runs, even after network enumeration, so local
                 // instances are listed even if the network did not report them.
-                if (Instances.Length > 0)
+                if ((Instances != null) && (Instances.Length > 0))
                 {
                     foreach (string element in Instances)
                     {
@@ -101,8 +101,8 @@ namespace QUADETOR.SMO
             catch (Exception e)
             {
                 log.Error(e);
-                // Any failure, including a missing registry key or value, discards the partial
-                // list and returns null.
+                // Any failure discards the partial list and returns null; a missing registry key
+                // or value is not a failure.
                 return null;
             }
 
