@@ -73,12 +73,12 @@ namespace QUADETOR.Structures
         {
             get
             {
-                if ((messageLength + 1) >= bytes.Length) throw new System.IndexOutOfRangeException();
-                return read_u8(messageLength);
+                if ((messageLength + 4) >= bytes.Length) throw new System.IndexOutOfRangeException();
+                return read_u8((ushort)(messageLength + 4));
             }
             set
             {
-                append_u8(messageLength, value);
+                append_u8((ushort)(messageLength + 4), value);
             }
         }
 
