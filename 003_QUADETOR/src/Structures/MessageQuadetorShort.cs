@@ -39,20 +39,17 @@ namespace QUADETOR.Structures
 
         public ushort messageCheckSum
         {
-            // The getter reads a single byte at messageLength while the setter writes two
-            // big-endian bytes there, so the getter returns only the high byte of the stored
-            // checksum.
+            // The getter and the setter both use a single byte at messageLength.
             get
             {
-                // The checksum needs bytes at messageLength and messageLength + 1, so this check
-                // also throws when exactly those two bytes are present.
-                if (messageLength + 1 >= bytes.Length)
+                // The checksum needs the byte at messageLength.
+                if (messageLength >= bytes.Length)
                 {
                     throw new IndexOutOfRangeException();
                 }
                 return read_u8(messageLength);
             }
-            set { append_u16_BE(messageLength, value); }
+            set { append_u8(messageLength, (byte)value); }
         }
 
         public override bool isAnswer()
