@@ -314,10 +314,12 @@ namespace QUADETOR.Structures.Novar
             str.append_u8(RegMode);
             str.append_u8(SwitchBlockDelay2);
             str.append_u8(Res0);
-            // Each RegPar entry contributes what its own toByteArray returns (5 bytes), not the 12
-            // bytes read for it.
-            str += RegPar[0].toByteArray();
-            str += RegPar[1].toByteArray();
+            // Each RegPar entry contributes what its own toByteArray returns (5 bytes), padded with
+            // zeros to the 12 bytes read for it.
+            str.append_ByteArray(RegPar[0].toByteArray());
+            str.append_ByteArray(new byte[7]);
+            str.append_ByteArray(RegPar[1].toByteArray());
+            str.append_ByteArray(new byte[7]);
             str.append_u16(MTP);
             str.append_u8(SwitchBlockDelay);
             str.append_u8(UIMode);
