@@ -11,12 +11,12 @@ namespace QUADETOR.Structures.Novar
         }
 
         /// <summary>
-        /// Checks the buffer against 38 bytes before reading. The fields themselves take 1 + 14 +
+        /// Checks the buffer against 34 bytes before reading. The fields themselves take 1 + 14 +
         /// 2*3 + 1 + 2*6 = 34 bytes, starting at offset 0.
         /// </summary>
         public override void fromByteArray(ByteArray structure)
         {
-            structure.checkNullAndLength(structure, "NovStatus", 38);
+            structure.checkNullAndLength(structure, "NovStatus", 34);
             structure.counter = 0;
 
             HWError = structure.read_u8();
