@@ -45,8 +45,7 @@ namespace QUADETOR.Structures.SMP
 
         public override QUADETOR.Types.ByteArray toByteArray()
         {
-            // Only q through resm are serialised; the message fields, manufct, res and gps read in
-            // fromByteArray are not written.
+            // All fields read in fromByteArray are serialised, in the same order.
             return SmpArcConfig.ByteArrayFromDataTypesValue(q, ucs, ics, pvs, tv, aw, nv, smc, resm, msgcfg_ext, msgcfgrms, msgcfgcnt, manufct, res, gps);
         }
 
@@ -56,8 +55,7 @@ namespace QUADETOR.Structures.SMP
         /// <returns></returns>
         public static QUADETOR.Types.ByteArray ByteArrayFromDataTypesValue(Int16[] _q, UInt16 _ucs, UInt16 _ics, UInt16 _pvs, byte _tv, byte _aw, byte _nv, byte _smc, byte[] _resm, byte _msgcfg_ext, byte _msgcfgrms, QUADETOR.Structures.SmpMsgCfgConttype _msgcfgcnt, UInt16 _manufct, byte _res, byte[] _gps)
         {
-            // The buffer is sized for the full 162-byte record, though only 26 bytes are appended
-            // below.
+            // The buffer is sized for the full 162-byte record.
             QUADETOR.Types.ByteArray structure = new QUADETOR.Types.ByteArray(162);
 
             structure.counter = 0;
@@ -82,9 +80,27 @@ namespace QUADETOR.Structures.SMP
             {
                 structure.append_u8(_resm[i]);
             }
-            // Returns a 170-byte slice read from this buffer's current counter position, not the
-            // data just appended.
-            ba = structure.read_ByteArray(170);
+
+            structure.append_u8(_msgcfg_ext);
+            structure.append_u8(_msgcfgrms);
+
+            ba = _msgcfgcnt.toByteArray();
+            ba.counter = 0;
+            for (int i = 0; i < SmpMsgCfgConttype.FIELDS * 2; i++)
+            {
+                structure.append_u8(ba.read_u8());
+            }
+
+            structure.append_u16(_manufct);
+            structure.append_u8(_res);
+
+            for (int i = 0; i < 5; i++)
+            {
+                structure.append_u8(_gps[i]);
+            }
+            // Returns the 162-byte record read from the start of this buffer.
+            structure.counter = 0;
+            ba = structure.read_ByteArray(162);
             return ba;
         }
 
