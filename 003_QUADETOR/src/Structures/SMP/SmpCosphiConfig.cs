@@ -101,8 +101,8 @@ namespace QUADETOR.Structures.SMP
             str.append_u8(isnom);
             str.append_u16(pnom);
 
-            // Returns 80 bytes read from this buffer's current counter position rather than from
-            // offset 0.
+            // Returns 80 bytes read from offset 0.
+            str.counter = 0;
             ba = str.read_ByteArray(80);
             return ba;
         }
