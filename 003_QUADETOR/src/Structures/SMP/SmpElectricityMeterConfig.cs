@@ -219,9 +219,9 @@ namespace QUADETOR.Structures.SMP
 				}
 			}
 
-			// Writes whatever _CurrencyCode holds; it is 3 bytes only after fromByteArray or the
-			// CurrencyCode setter has run.
-			ret.append_ByteArray(this._CurrencyCode);
+			// Writes whatever _CurrencyCode holds; 3 zero bytes are written when neither
+			// fromByteArray nor the CurrencyCode setter has run.
+			ret.append_ByteArray(this._CurrencyCode ?? new byte[3]);
 			for (int i = 0; i < 92; i++)
 			{
 				ret.append_u8(TarifCalendar[i]);
