@@ -133,7 +133,7 @@ namespace QUADETOR.Structures.SMP
             data.append_u16_BE(HardwareVersion);
             data.append_u16_BE(SoftwareModules);
             data.append_u8(DeviceAddr);
-            data.counter = 2;
+            data.counter = 0;
 
             return data;
         }
