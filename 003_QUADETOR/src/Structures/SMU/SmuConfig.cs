@@ -46,9 +46,8 @@ namespace QUADETOR.Structures.SMU
             RemoteBdRate = structure.read_u8();
             Protocol = structure.read_u8();
             IPAddress = structure.read_u32_BE();
-            // Port is read with read_u16, not the BE variant, but toByteArray writes it
-            // big-endian, so the byte order may differ on the round trip.
-            Port = structure.read_u16();
+            // Port is read big-endian, matching the byte order toByteArray writes.
+            Port = structure.read_u16_BE();
             NomU = structure.read_float_be();
             NomPwr = structure.read_float_be();
             DisplayManner = structure.read_u8();
