@@ -107,7 +107,7 @@ namespace QUADETOR.Structures.SMU
         /// </summary>
         public override ByteArray toByteArray()
         {
-            ByteArray result = new ByteArray((ushort)22);
+            ByteArray result = new ByteArray((ushort)23);
 
             result.counter = 0;
             result.append_u8(PulseOut);
