@@ -313,12 +313,12 @@ namespace QUADETOR.Structures.SMY_Z
                 for (int i = 0; i < 3; i++)
                 {
                     // Int32.MaxValue marks a missing value, which is shown as 0. When Mtn is not
-                    // UInt32.MaxValue, its product overwrites the Mtp-based one. Both are cast to
-                    // int, so no fraction survives.
+                    // UInt32.MaxValue, its product overwrites the Mtp-based one. Both are
+                    // whole numbers, so no fraction survives.
                     if (_P[i] == Int32.MaxValue) { retval[i] = 0; }
                     else
                     {
-                        retval[i] = (int)(_P[i] * 320000 * conf.Mtp);
+                        retval[i] = (float)((double)_P[i] * 320000 * conf.Mtp);
                         if (conf.Mtn != UInt32.MaxValue)
                         {
                             retval[i] = (int)(_P[i] * conf.Mtn);
