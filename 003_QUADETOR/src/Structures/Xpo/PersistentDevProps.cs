@@ -41,9 +41,9 @@ namespace QUADETOR.Structures.Xpo
             str.append_u16(propsType.propsType);
             str.append_u16(fwVersion.w);
             str.append_u16(chkVersion.w);
-            // reserved must hold at least 14 bytes, or this throws.
-            QUADETOR.Types.ByteArray bt = new QUADETOR.Types.ByteArray(14);
-            for (int i = 0; i < 14; i++)
+            // reserved must hold at least 4 bytes, or this throws.
+            QUADETOR.Types.ByteArray bt = new QUADETOR.Types.ByteArray(4);
+            for (int i = 0; i < 4; i++)
             {
                 bt.append_u8(reserved[i]);
             }
@@ -64,7 +64,7 @@ namespace QUADETOR.Structures.Xpo
             fwVersion = structure.read_u16();
             chkVersion = structure.read_u16();
             reserved = new byte[14];
-            for (int i = 0; i < 14; i++)
+            for (int i = 0; i < 4; i++)
             {
                 reserved[i] = structure.read_u8();
             }
