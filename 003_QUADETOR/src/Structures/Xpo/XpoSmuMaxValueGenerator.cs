@@ -53,9 +53,9 @@ namespace QUADETOR.Structures.Xpo
 
                 // A floor of 100000 keeps the divisor from being zero.
                 if (compa < 100000) compa = 100000;
-                // Integer division happens first, so the fraction is lost; for example 250000 /
-                // 100000 gives 2 before the multiply.
-                compa = ((ccomp / compa) * compb) / 100;
+                // The multiply happens first in 64 bits, so the fraction is kept; for example
+                // 250000 / 100000 keeps 2.5 before the truncation.
+                compa = (UInt32)(((UInt64)ccomp * compb) / ((UInt64)compa * 100));
                 max[i] = compa;
                 maxt[i] = last.AddMinutes(pdc * (memlen - i));
             }
