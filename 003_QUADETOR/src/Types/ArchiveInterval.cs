@@ -50,7 +50,7 @@ namespace QUADETOR.Types
         /// </summary>
         public UInt32 archiveCount
         {
-            get { return stopAddress - startAddress; }
+            get { return stopAddress - startAddress + 1; }
         }
 
         /// <summary>
