@@ -133,7 +133,7 @@ namespace QUADETOR.Types
             get { return _startTime; }
         }
         /// <summary>
-        /// Setting this also saves the total operation count that EstimatedTaskTime divides by.
+        /// Setting this also saves the completed operation count that EstimatedTaskTime divides by.
         /// </summary>
         public DateTime lastOperationTime
         {
@@ -141,7 +141,7 @@ namespace QUADETOR.Types
             set 
             { 
                 _lastOperationTime = value;
-                _lastOperationCount = OperationCount; //for time prediction
+                _lastOperationCount = (uint)_operationsCompleted; //for time prediction
             }
         }
         public uint MissingOperations
@@ -198,8 +198,8 @@ namespace QUADETOR.Types
             {
                 // Any assignment, even of the same value, stamps the current time as the last
                 // operation time.
-                lastOperationTime = DateTime.Now;
                 _operationsCompleted = value;
+                lastOperationTime = DateTime.Now;
                 
             }
         }
