@@ -103,7 +103,8 @@ namespace QUADETOR.Types
             // The sentinel is written back as all 0xFF bytes, the same pattern
             // packedTimeToDateTime reads as not set.
             if (time == invalidTime)
-                return new Byte[] { 0xFF, 0xFF, 0xFF, 0xFF };
+                return withSeconds ? new Byte[] { 0xFF, 0xFF, 0xFF, 0xFF, 0xFF }
+                                   : new Byte[] { 0xFF, 0xFF, 0xFF, 0xFF };
 
             // With seconds the result is 5 bytes and the seconds go last; without, it is the plain
             // 4-byte packed form.
