@@ -48,10 +48,10 @@ namespace QUADETOR.Types
             get
             {
                 // Bytes are copied up to the first zero or LengthMaximal bytes; the buffer's final
-                // byte may be read as the terminator.
+                // byte is kept for the terminator and is not read.
                 byte[] tempStrBytes = new byte[LengthMaximal];
                 int i;
-                for (i = 0; i < LengthMaximal + 1; i++)
+                for (i = 0; i < LengthMaximal; i++)
                 {
                     if (i > LengthMaximal)
                     {
