@@ -165,6 +165,7 @@ namespace Syletix.Business
             if (float.IsNaN(d.avg_uTHD3c))
                 return;
             #endregion
+            AR.BadConfig = false;
             //PF
             int f_count = d.fdb.f_above + d.fdb.f_below + d.fdb.f_always;
             // Records with no frequency samples are skipped so f_count cannot stay zero after a
@@ -503,8 +504,8 @@ namespace Syletix.Business
         }
         #region pomocne metody pro cas
         /// <summary>
-        /// BadConfig starts true so a week only becomes valid once AddToRec accepts at least one
-        /// record.
+        /// BadConfig starts true so it stays set only when no record of the week had a usable
+        /// configuration.
         /// </summary>
         private void ClearActRec()
         {
