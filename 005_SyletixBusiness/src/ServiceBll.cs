@@ -40,9 +40,9 @@ namespace Syletix.Business
             MessageQuadetorLong getMessage = MessageQuadetorLong.getProfileStatus(DeviceAddress);
             List<MessageQuadetorLong> answer = CommChanel.communicate(getMessage);
 
-            // Unlike the other reads, the reply is not checked with isAnswer, and communication
+            // The reply must be marked as an answer; communication
             // exceptions are not caught here but reach the caller.
-            if (answer != null && answer.Count == 1 && answer[0] != null)
+            if (answer != null && answer.Count == 1 && answer[0] != null && answer[0].isAnswer())
                 return new SmpSxMProfileStatus(answer[0].read_ByteArray(4, (ushort)(answer[0].messageLength + 4)));
 
             log.Error("Missing or incorrect reply");
