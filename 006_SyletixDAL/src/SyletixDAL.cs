@@ -330,23 +330,26 @@ namespace Syletix.DAL
         public static void spCallback(IAsyncResult result)
         {
             ArrayList list = result.AsyncState as ArrayList;
-            // Bad state is only logged; execution continues and the indexing below throws outside
-            // the try if the list is missing or short.
+            // Bad state is logged and the callback returns, since nothing can be released without
+            // the list.
             if (list == null || list.Count != 3)
             {
                 log.Error("Incorrect input parameters");
+                return;
             }
 
             SqlConnection connection = list[0] as SqlConnection;
             IAsyncTaskFinishedCallback callbackInst = list[1] as IAsyncTaskFinishedCallback;
             SqlCommand c = list[2] as SqlCommand;
-            // Built before the null checks, so a null callback instance throws here, before the
-            // connection can be closed.
-            ReportJobFinishedDelegate finishedCb = new ReportJobFinishedDelegate(callbackInst.taskFinishedCallback);
+            // Left null when the callback instance is missing; the checks below then close the
+            // connection and return.
+            ReportJobFinishedDelegate finishedCb = callbackInst == null ? null : new ReportJobFinishedDelegate(callbackInst.taskFinishedCallback);
 
             if (finishedCb == null || c == null || connection == null || result == null)
             {
                 log.Error("Incorrect input parameters");
+                closeSqlConnection(connection);
+                return;
             }
 
             try
@@ -477,7 +480,7 @@ namespace Syletix.DAL
         }
 
         /// <summary>
-        /// Always returns true, even when the call failed; failures appear only in the log.
+        /// Returns false when the call failed; failures are also written to the log.
         /// </summary>
         public static bool ExecuteProcWithRangeParam(string procedure, DateRange range)
         {
@@ -498,11 +501,13 @@ namespace Syletix.DAL
             {
                 log.Error("Database error: " + sqlEx.Message);
                 log.Debug(sqlEx.StackTrace);
+                return false;
             }
             catch (Exception ex)
             {
                 log.Error("Unsupported exception " + ex.Message);
                 log.Debug(ex.StackTrace);
+                return false;
             }
             finally
             {
@@ -513,7 +518,7 @@ namespace Syletix.DAL
         }
 
         /// <summary>
-        /// Always returns true, even when the call failed; failures appear only in the log.
+        /// Returns false when the call failed; failures are also written to the log.
         /// </summary>
         public static bool ExecuteProcWithIdParam(string procedure, int id)
         {
@@ -534,11 +539,13 @@ namespace Syletix.DAL
             {
                 log.Error("Database error: " + sqlEx.Message);
                 log.Debug(sqlEx.StackTrace);
+                return false;
             }
             catch (Exception ex)
             {
                 log.Error("Unsupported exception " + ex.Message);
                 log.Debug(ex.StackTrace);
+                return false;
             }
             finally
             {
