@@ -21,8 +21,8 @@ namespace Syletix.Model
 
         public ExportConfig()
         {
-            // Uses hh, a 12-hour clock with no AM/PM marker, so 01:00 and 13:00 both print as 01.
-            timeFormat = "dd.MM.yyyy hh.mm.ss";
+            // Uses HH, a 24-hour clock, so 01:00 and 13:00 print as 01 and 13.
+            timeFormat = "dd.MM.yyyy HH.mm.ss";
             separatorInd = 0;
             numberFormat = "";
             culture = CultureInfo.CurrentCulture;
