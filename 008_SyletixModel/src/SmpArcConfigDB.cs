@@ -42,11 +42,11 @@ namespace Syletix.Model
         }
         /// <summary>
         /// This builds a mask with every quantity the device type can record enabled. The result is
-        /// created in the default session.
+        /// created in the given session.
         /// </summary>
         public static SmpArcConfigDB CreateFullConfigByDevice(Session session, DeviceType device)
         {
-            SmpArcConfigDB tmp = new SmpArcConfigDB();
+            SmpArcConfigDB tmp = new SmpArcConfigDB(session);
             // Flicker is available only on SMPQ devices. Interharmonics are fully enabled (0xFF)
             // only on four-phase devices; 0x77 leaves bits 0x08 and 0x80 clear.
             if (device.isSMPQ)
