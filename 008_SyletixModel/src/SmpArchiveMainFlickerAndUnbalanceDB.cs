@@ -320,7 +320,7 @@ namespace Syletix.Model
 			{
 				if((main.conf.arcConfig.unbalance & 0x01) == 0)
 					return float.NaN;
-				return I4f * main.conf.installConfig.MTPc / 5000f;
+				return I4f * main.conf.installConfig.MTPNc / 5000f;
 			}
 			set
 			{
