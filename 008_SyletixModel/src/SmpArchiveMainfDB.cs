@@ -106,7 +106,7 @@ namespace Syletix.Model
 
                 return avg_temp / 40f * main.conf.outputConfig.Input.k + main.conf.outputConfig.Input.q;
             }
-            set { avg_temp = (UInt16)((value * 40f - main.conf.outputConfig.Input.q) / main.conf.outputConfig.Input.k); }
+            set { avg_temp = (UInt16)((value - main.conf.outputConfig.Input.q) / main.conf.outputConfig.Input.k * 40f); }
         }
 
         /// <summary>
@@ -125,7 +125,7 @@ namespace Syletix.Model
 
                 return min_temp / 40f * main.conf.outputConfig.Input.k + main.conf.outputConfig.Input.q;
             }
-            set { min_temp = (UInt16)((value * 40f - main.conf.outputConfig.Input.q) / main.conf.outputConfig.Input.k); }
+            set { min_temp = (UInt16)((value - main.conf.outputConfig.Input.q) / main.conf.outputConfig.Input.k * 40f); }
         }
 
         [NonPersistent]
@@ -140,7 +140,7 @@ namespace Syletix.Model
 
                 return max_temp / 40f * main.conf.outputConfig.Input.k + main.conf.outputConfig.Input.q;
             }
-            set { max_temp = (UInt16)((value * 40f - main.conf.outputConfig.Input.q) / main.conf.outputConfig.Input.k); }
+            set { max_temp = (UInt16)((value - main.conf.outputConfig.Input.q) / main.conf.outputConfig.Input.k * 40f); }
         }
         #endregion
 
