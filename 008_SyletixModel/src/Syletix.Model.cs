@@ -166,7 +166,7 @@ namespace Syletix.Model {
             int n = a.harm_degree & 0x3f;
             if (order > n)
                 return float.NaN;
-            if (!odd && phase % 2 != 0)
+            if (!odd && order % 2 != 0)
                 return float.NaN;
             int offset = 0;
             int N = ((odd ? n : n / 2) + 1) * 2;
@@ -177,9 +177,9 @@ namespace Syletix.Model {
                 }
             }
             if ((a.harm & (1 << i)) > 0) {
-                offset += ((odd ? order : order / 2) + 1) * 2;
+                offset += (odd ? order : order / 2) * 2;
             }
-            return (HarmBA[offset] + HarmBA[offset] * 256) * (phase == 3 ? conf.installConfig.MTNNc : conf.installConfig.MTNc) / 40f;
+            return (HarmBA[offset + 1] + HarmBA[offset] * 256) * (phase == 3 ? conf.installConfig.MTNNc : conf.installConfig.MTNc) / 40f;
         }
 
         [NonPersistent, QuantityDescript("U", "V(Harm)", "Harmonics", "HarmU"), ArcConfigAtr("harm", 0x01)]
