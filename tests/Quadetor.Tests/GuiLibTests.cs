@@ -97,6 +97,26 @@ namespace Quadetor.Tests
         }
 
         [Fact]
+        public void DialogsShowDeviceValuesTheirListsLack()
+        {
+            SmpIdentify identify = device.read_Identify();
+            SmpConfig config = device.read_Config();
+            config.Protocol = 0x05;
+            SmpInstallConfig install = device.read_InstallConfig();
+            install.defFreq = 60;
+            SmpOutputConfig outputs = device.read_OutputConfig();
+            outputs.Udalost[0][0].ZmenaStavuCfg = 0x81;
+            using (Form configForm = new FormDeviceConfiguration(device, identify, config, device.read_ModemInitString(), false))
+            using (Form installForm = new FormDeviceConfiguration(device, identify, install, false))
+            using (Form outputForm = new FormDeviceConfiguration(device, identify, outputs, false))
+            {
+                Assert.Equal(0, Find<ComboBox>(configForm, "cmbProtocol").SelectedIndex);
+                Assert.Equal(-1, Find<ComboBox>(installForm, "cmbDefFreq").SelectedIndex);
+                Assert.Equal(1, Find<ComboBox>(outputForm, "cmbOEStateChange").SelectedIndex);
+            }
+        }
+
+        [Fact]
         public void ConfigPanelWritesBackWhatItShows()
         {
             SmpConfig config = Config(7);

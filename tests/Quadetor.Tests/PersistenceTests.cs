@@ -137,6 +137,14 @@ namespace Quadetor.Tests
             Assert.Equal(EPQStatusTydne.Fail, week.Status);
             Assert.Equal(100f * 6 / 7, week.U_vzdy[0], 3);
             Assert.Equal(100f, week.Harm[0]);
+
+            // a week whose records counted no frequency interval lacks data; its configuration is fine
+            s = Connect("PqWeekNoFrequency");
+            cfgs = Configs(s, bll, 230);
+            meas = Meas(s, bll);
+            for (int day = 0; day < 7; day++)
+                service.storeArchiveToDB(meas, cfgs, Decode(0, MainRecord(Monday.AddDays(day), 230, 2, 0), cfgs.arcConfig));
+            Assert.Equal(EPQStatusTydne.No_Data, PqWeek.PqWeekCalculateStatistics(new XPCollection<SmpArchiveMainDB>(s), true).WeekStatus[0].Status);
         }
 
         [Fact]
@@ -206,9 +214,9 @@ namespace Quadetor.Tests
         }
 
         /// <summary>A main archive record for Configs' archive config: ULN uLN V on phases 1-3, ULL 400 V,
-        /// THD 3 %, 10 of 10 frequency intervals in band, harmonic 1 = ULN and 5 = harm5 % of it, Plt 0.8,
+        /// THD 3 %, fInBand of fInBand frequency intervals in band, harmonic 1 = ULN and 5 = harm5 % of it, Plt 0.8,
         /// symmetric fundamentals.</summary>
-        private static byte[] MainRecord(DateTime time, int uLN, int harm5)
+        private static byte[] MainRecord(DateTime time, int uLN, int harm5, byte fInBand = 10)
         {
             return Rec(229, r =>
             {
@@ -221,8 +229,8 @@ namespace Quadetor.Tests
                 for (int i = 0; i < 3; i++)
                     r.append_u16_BE(300);
                 r.append_u16_BE(5000);
-                r.append_u8(10);
-                r.append_u8(10);
+                r.append_u8(fInBand);
+                r.append_u8(fInBand);
                 r.counter = 39;
                 for (int phase = 0; phase < 3; phase++)
                     for (int order = 0; order < 25; order++)
