@@ -1,5 +1,5 @@
 // A plain stand-in for the meter: one SMP power-quality meter (a device that these machines lack),
-// which 009_Service and 002_QUADETORGUILib reach over TCP with the long frames of 003_QUADETOR.
+// which Service and QUADETOR.GUILib reach over TCP with the long frames of QUADETOR.
 // It keeps a memory image (identity, configuration blocks, archive pointers) and answers each
 // request from it; the set requests overwrite the matching block, a clear of the M profile empties it.
 using System;

@@ -1,5 +1,5 @@
 // A plain stand-in for the meter (an SMP device, which these machines lack): a console program
-// that listens on 127.0.0.1:<port> and answers the long frames of 003_QUADETOR like one meter.
+// that listens on 127.0.0.1:<port> and answers the long frames of QUADETOR like one meter.
 // Start: mono stubs/Device/bin/Debug/net48/Device.exe <port> [device address]
 using System;
 using log4net;

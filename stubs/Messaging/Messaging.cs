@@ -1,7 +1,7 @@
 // Stand-in for System.Messaging (MSMQ private queues), which is a Windows service; Mono's own
 // System.Messaging fails for this code (new Message().BodyStream is null, FormatName:Direct=TCP:
 // paths are not parsed, BeginReceive/EndReceive return nothing).
-// Only the members that 001_Client and 009_Service call (and Root, RootVariable for the tests).
+// Only the members that Client and Service call (and Root, RootVariable for the tests).
 // A private queue is a folder under one root folder on this machine: the environment variable
 // QUADETOR_MSMQ_ROOT, or <temp>/quadetor-msmq.
 // ".\Private$\X" and "FormatName:Direct=TCP:<host>\private$\X" both name the local queue X (any case).

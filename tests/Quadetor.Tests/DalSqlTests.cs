@@ -41,7 +41,7 @@ namespace Quadetor.Tests
                     needed.Add("DAL_SP_ClearArc" + arc + "By" + by);
                 }
             }
-            foreach (string file in new string[] { "006_SyletixDAL/src/SyletixDAL.cs", "005_SyletixBusiness/src/SyletixBLL.cs" })
+            foreach (string file in new string[] { "Syletix.DAL/src/SyletixDAL.cs", "Syletix.Business/src/SyletixBLL.cs" })
             {
                 foreach (Match m in Regex.Matches(Source(file), "\"((?:DAL_SP_|sp)[A-Za-z]+)\"(?!\\s*\\+)"))
                 {
@@ -73,7 +73,7 @@ namespace Quadetor.Tests
                 }
             }
             // the Elmer-by-object procedure is checked with the others
-            Assert.Contains("\"DAL_SP_ClearArcElmerByObject\")", Source("006_SyletixDAL/src/SyletixDAL.cs"));
+            Assert.Contains("\"DAL_SP_ClearArcElmerByObject\")", Source("Syletix.DAL/src/SyletixDAL.cs"));
         }
 
         [Fact]
@@ -95,7 +95,7 @@ namespace Quadetor.Tests
         [Fact]
         public void CountAndRangeScriptsGiveEveryArchiveNameTheBllReads()
         {
-            string bll = Source("005_SyletixBusiness/src/SyletixBLL.cs");
+            string bll = Source("Syletix.Business/src/SyletixBLL.cs");
             List<string> names = Regex.Matches(bll, "case \"(\\w+)\":").Cast<Match>().Select(m => m.Groups[1].Value).Distinct().ToList();
             Assert.Equal(9, names.Count);
             foreach (string by in new string[] { "Measure", "Identity", "Object" })
@@ -116,7 +116,7 @@ namespace Quadetor.Tests
                 Resource("Syletix.DAL.Sql.StoredProcedures.DAL_SP_GetRecordCountsByMeasure.sql"));
 
             // every table the scripts touch is a class of the XPO model
-            string model = string.Concat(Directory.GetFiles(Path.Combine(Root(), "008_SyletixModel", "src"), "*.cs").Select(File.ReadAllText));
+            string model = string.Concat(Directory.GetFiles(Path.Combine(Root(), "Syletix.Model", "src"), "*.cs").Select(File.ReadAllText));
             foreach (string res in Dal.GetManifestResourceNames())
             {
                 foreach (Match m in Regex.Matches(Resource(res), @"dbo\.(Smp\w+|\w+TypeDB)\b"))

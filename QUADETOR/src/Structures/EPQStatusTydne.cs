@@ -10,7 +10,7 @@ namespace QUADETOR.Structures
         Fail = 1,
         Bad_Config = 2,
         No_Data = 3,
-        // the names PqWeek (005) uses
+        // the names PqWeek (Syletix.Business) uses
         PQ_Nevyhovuje = Fail,
         Konfigurace = Bad_Config,
         Nedostatek_dat = No_Data,

@@ -1,4 +1,4 @@
-// One short example of 002_QUADETORGUILib: reads a meter's settings over TCP and opens the library's dialogs on them.
+// One short example of QUADETOR.GUILib: reads a meter's settings over TCP and opens the library's dialogs on them.
 // Start: mono Example.exe <host:port> <device address> [arc|config|install|output|pq|profile]
 using System;
 using System.Collections.Generic;
