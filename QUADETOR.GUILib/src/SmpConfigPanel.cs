@@ -8,6 +8,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
 using QUADETOR.GUILib.Resources;
 using QUADETOR.Structures.SMP;
+using QUADETOR.Types;
 using log4net;
 
 namespace QUADETOR.GUILib
@@ -260,25 +261,25 @@ namespace QUADETOR.GUILib
             // both panels and the non-transparent-line box.
             switch (_identify.DeviceType.commType)
             {
-                case 0x0100:
+                case DeviceType.RS485:
                     showTcpIpSettings(false);
                     showCommSettings(true);
                     chkNonTransparentLine.Visible = true;
                     chkNonTransparentLine.Enabled = true;
                     break;
-                case 0x0600:
+                case DeviceType.RS232:
                     showTcpIpSettings(false);
                     showCommSettings(true);
                     chkNonTransparentLine.Visible = true;
                     chkNonTransparentLine.Enabled = true;
                     break;
-                case 0x0300:
+                case DeviceType.ETHERNET:
                     showTcpIpSettings(true);
                     showCommSettings(false);
                     chkNonTransparentLine.Visible = false;
                     chkNonTransparentLine.Enabled = false;
                     break;
-                case 0x0400:
+                case DeviceType.WIFI:
                     showTcpIpSettings(true);
                     showCommSettings(false);
                     chkNonTransparentLine.Visible = false;

@@ -100,7 +100,7 @@ namespace QUADETOR.Communication
             int numAnswers = 1;
             // Type 22 requests announce the extra reply count in byte 11, so that many more
             // datagrams are read after the first.
-            if (request.messageType == 22)
+            if (request.messageType == Message.SmpMessageCmGetRecord)
             {
                 numAnswers = 1 + request.read_u8(11);
             }

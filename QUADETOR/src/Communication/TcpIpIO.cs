@@ -145,7 +145,7 @@ namespace QUADETOR.Communication
 
             //For validation, compute the expected number messages.
             int expectedMessageCount = 1;
-            if (request.messageType == 0x16)
+            if (request.messageType == Message.SmpMessageCmGetRecord)
             {
                 // Download-range requests (type 0x16) carry at byte 11 the number of additional
                 // replies that follow the first.

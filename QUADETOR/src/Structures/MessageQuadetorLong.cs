@@ -497,7 +497,7 @@ namespace QUADETOR.Structures
             byte[] msg = new byte[] {
                 0x0,     // address
                 0, 3,   // length
-                0x12,   // message type
+                SmpMessageCmAdjustTime,   // message type
                 0, 0,   // seconds
                 7,
                 0, 0

@@ -71,7 +71,7 @@ namespace QUADETOR.Types
         {
             // SMPQ sets both 0x4000 and 0x2000, so it must be tested before SMP in
             // DeviceNameString.
-            get { return ((deviceType & 0x6000) == 0x6000); }
+            get { return ((deviceType & SMPQ) == SMPQ); }
         }
 
         /// <returns> String of communication type or "" if none.</returns>
@@ -119,15 +119,15 @@ namespace QUADETOR.Types
         {
             // The order matters: 0x6000 contains 0x4000, and 0x3000 shares bit 0x2000, so the
             // checks go from the most specific to the least.
-            if ((_deviceType & 0x6000) == 0x6000)
+            if ((_deviceType & SMPQ) == SMPQ)
             {
                 return "SMPQ";
             }
-            else if ((_deviceType & 0x4000) == 0x4000)
+            else if ((_deviceType & SMP) == SMP)
             {
                 return "SMP";
             }
-            else if ((_deviceType & 0x3000) == 0x3000)
+            else if ((_deviceType & SMV) == SMV)
             {
                 return "SMPV";
             }

@@ -27,11 +27,11 @@ namespace QUADETOR.Types
                 // general type
                 if ((val & 0xF000) == 0x2000)
                     r += "SMU";
-                else if ((val & 0xF000) == 0x3000)
+                else if ((val & 0xF000) == DeviceType.SMV)
                     r += "SMV";
-                else if ((val & 0xF000) == 0x4000)
+                else if ((val & 0xF000) == DeviceType.SMP)
                     r += "SMP";
-                else if ((val & 0xF000) == 0x6000)
+                else if ((val & 0xF000) == DeviceType.SMPQ)
                     r += "SMPQ";
 
                 // 4 4 3 wire
@@ -44,16 +44,16 @@ namespace QUADETOR.Types
                 switch (val & 0x3)
                 {
                     // The masked value can only be 0-3, so the default branch is never reached.
-                    case 0x0:
+                    case DeviceType.OUTPUT_NONE:
                         r = r ?? "";
                         break;
-                    case 0x1:
+                    case DeviceType.OUTPUT_RR:
                         r += "RR ";
                         break;
-                    case 0x2:
+                    case DeviceType.OUTPUT_II:
                         r += "II ";
                         break;
-                    case 0x3:
+                    case DeviceType.OUTPUT_RI:
                         r += "RI ";
                         break;
                     default:
@@ -65,13 +65,13 @@ namespace QUADETOR.Types
                 switch (val & 0xC)
                 {
                     // The value 0x4 falls to the default branch and adds "Unrecognized ".
-                    case 0x0:
+                    case DeviceType.NOINPUT:
                         r = r ?? "";
                         break;
-                    case 0x8:
+                    case DeviceType.ANALOG:
                         r += "A ";
                         break;
-                    case 0xC:
+                    case DeviceType.TEMPERATURE:
                         r += "T ";
                         break;
                     default:
@@ -82,16 +82,16 @@ namespace QUADETOR.Types
                 // "Unrecognized".
                 switch (val & 0x0f00)
                 {
-                    case 0x0000:
+                    case DeviceType.COMMNONE:
                         r = r ?? "";
                         break;
-                    case 0x0100: r += "485"; break;
+                    case DeviceType.RS485: r += "485"; break;
                     case 0x0200: r += "Profibus"; break;
-                    case 0x0300: r += "Ethernet"; break;
-                    case 0x0400: r += "WiFi"; break;
+                    case DeviceType.ETHERNET: r += "Ethernet"; break;
+                    case DeviceType.WIFI: r += "WiFi"; break;
                     case 0x0500: r += "Bluetooth"; break;
-                    case 0x0600: r += "232"; break;
-                    case 0x0700: r += "CAN"; break;
+                    case DeviceType.RS232: r += "232"; break;
+                    case DeviceType.CAN: r += "CAN"; break;
                     default:
                         return "Unrecognized";
                 }

@@ -282,7 +282,7 @@ namespace QUADETOR.Structures.SMP
         {
             // 107 bytes, matching getArcLen. The counters fill up to offset 105, and genCrc
             // appends the checksum.
-            ByteArray arc = new ByteArray(107);
+            ByteArray arc = new ByteArray(getArcLen());
 
             arc.counter = 0;
 

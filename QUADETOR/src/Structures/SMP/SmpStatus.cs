@@ -375,7 +375,7 @@ namespace QUADETOR.Structures.SMP
 
             // Hands the last 33 bytes to SmpArcConfig. Here counter is 170, so the slice is
             // 170..203.
-            this.ArcConfig = new SmpArcConfig(structure.read_ByteArray(structure.counter, (ushort)(structure.counter + 33)));
+            this.ArcConfig = new SmpArcConfig(structure.read_ByteArray(structure.counter, (ushort)(structure.counter + SmpArcConfig.GetLength())));
 
         }
 
