@@ -9,6 +9,8 @@ using System.Net.Sockets;
 using System.Threading;
 using log4net;
 using QUADETOR.Structures;
+using static QUADETOR.Structures.Message;
+using QUADETOR.Types;
 
 namespace Device
 {
@@ -33,8 +35,13 @@ namespace Device
         /// <summary>Set request type (after its 8-byte PIN) -> get request type of the block it overwrites.</summary>
         static readonly Dictionary<byte, byte> setToGet = new Dictionary<byte, byte>
         {
-            { 0x4F, 0x4E }, { 0x27, 0x26 }, { 0x31, 0x30 }, { 0x53, 0x52 }, { 0x23, 0x23 },
-            { 0x29, 0x28 }, { 0x20, 0x1F }
+            { SmpMessageCmSetConfig, SmpMessageCmGetConfig },
+            { SmpMessageCmSetInstallConfig, SmpMessageCmGetInstallConfig },
+            { SmpMessageCmSetOutputDeviceConfig, SmpMessageCmGetOutputDeviceConfig },
+            { SmpMessageCmSetPQSettings, SmpMessageCmGetPQSettings },
+            { SmpMessageCmSetArcConfig, SmpMessageCmSetArcConfig },
+            { SmpMessageCmSetModemInitString, SmpMessageCmGetModemInitString },
+            { SmpMessageCmSetNotebook, SmpMessageCmGetNotebook }
         };
         byte[] identify = new byte[14];
         byte[] info1 = { 0, 0, 0, 1, 0, 4, 0, 7, 0, 1 };
@@ -45,41 +52,41 @@ namespace Device
         public Meter(byte deviceAddress)
         {
             Put(identify, 0, 0x04D2, 2);          // DeviceNo 1234
-            Put(identify, 2, 0x4300, 2);          // DeviceType: SMP, Ethernet, 4 phases
+            Put(identify, 2, DeviceType.SMP | DeviceType.ETHERNET, 2); // DeviceType: SMP, Ethernet, 4 phases
             Put(identify, 4, 0x0030, 2);          // PropsType
             Put(identify, 6, 0x0110, 2);          // SwVer
             Put(identify, 8, 0x0002, 2);          // HwVer
-            image[0x4E] = new byte[44];           // SmpConfig
-            image[0x4E][0] = deviceAddress;
-            Put(image[0x4E], 3, 0x7F000001, 4);   // IP address 127.0.0.1
-            Put(image[0x4E], 7, 0xFF000000, 4);   // net mask
-            Put(image[0x4E], 15, 3001, 2);        // QUADETOR port
-            Put(image[0x4E], 17, 502, 2);         // ModBus port
-            Put(image[0x4E], 19, 80, 2);          // Web port
-            image[0x4E][33] = image[0x4E][34] = 110; // UI and PQS windows 10 min
-            Put(image[0x4E], 35, 900, 2);         // Pmax window 15 min
-            image[0x4E][39] = 10;                 // flicker: Pst 10 min, Plt 12 Pst
-            Put(image[0x4E], 40, 12, 2);
-            image[0x26] = new byte[24];           // SmpInstallConfig
-            Put(image[0x26], 0, 0xFFFFFFFF, 4);   // voltage connected directly
-            Put(image[0x26], 4, 0x00050005, 4);   // current transformer 5/5 A
-            Put(image[0x26], 8, 50, 2);           // 50 Hz
-            image[0x26][10] = 5;                  // 4-wire measurement
-            Put(image[0x26], 11, (ulong)BitConverter.ToUInt32(BitConverter.GetBytes(230f), 0), 4);
-            image[0x30] = new byte[314];          // SmpOutputConfig
-            image[0x52] = new byte[310];          // SmpPqSettings
-            image[0x32] = new byte[152];          // SmpElectricityMeterConfig
-            Text(image[0x32], 57, "EUR");         // CurrencyCode, after 3x6 tariff bytes, interval, input, 9 rates
-            image[0x34] = new byte[369];          // SmpElmerActData
-            image[0x1F] = new byte[64];           // SmpNotebook: object, measure name
-            Text(image[0x1F], 0, "Stand-in object");
-            Text(image[0x1F], 32, "Stand-in measure");
-            image[0x28] = new byte[32];           // SmpModemInitString
-            Text(image[0x28], 0, "ATZ");
-            image[0x1B] = new byte[510];          // SmpConstants
-            image[0x36] = new byte[99];           // SmpSxMProfileStatus
-            image[0x23] = new byte[33];           // SmpArcConfig, sent inside the status
-            byte[] ac = image[0x23];
+            image[SmpMessageCmGetConfig] = new byte[44];                 // SmpConfig
+            image[SmpMessageCmGetConfig][0] = deviceAddress;
+            Put(image[SmpMessageCmGetConfig], 3, 0x7F000001, 4);         // IP address 127.0.0.1
+            Put(image[SmpMessageCmGetConfig], 7, 0xFF000000, 4);         // net mask
+            Put(image[SmpMessageCmGetConfig], 15, 3001, 2);              // QUADETOR port
+            Put(image[SmpMessageCmGetConfig], 17, 502, 2);               // ModBus port
+            Put(image[SmpMessageCmGetConfig], 19, 80, 2);                // Web port
+            image[SmpMessageCmGetConfig][33] = image[SmpMessageCmGetConfig][34] = 110; // UI and PQS windows 10 min
+            Put(image[SmpMessageCmGetConfig], 35, 900, 2);               // Pmax window 15 min
+            image[SmpMessageCmGetConfig][39] = 10;                       // flicker: Pst 10 min, Plt 12 Pst
+            Put(image[SmpMessageCmGetConfig], 40, 12, 2);
+            image[SmpMessageCmGetInstallConfig] = new byte[24];          // SmpInstallConfig
+            Put(image[SmpMessageCmGetInstallConfig], 0, 0xFFFFFFFF, 4);  // voltage connected directly
+            Put(image[SmpMessageCmGetInstallConfig], 4, 0x00050005, 4);  // current transformer 5/5 A
+            Put(image[SmpMessageCmGetInstallConfig], 8, 50, 2);          // 50 Hz
+            image[SmpMessageCmGetInstallConfig][10] = 5;                 // 4-wire measurement
+            Put(image[SmpMessageCmGetInstallConfig], 11, (ulong)BitConverter.ToUInt32(BitConverter.GetBytes(230f), 0), 4);
+            image[SmpMessageCmGetOutputDeviceConfig] = new byte[314];    // SmpOutputConfig
+            image[SmpMessageCmGetPQSettings] = new byte[310];            // SmpPqSettings
+            image[SmpMessageCmGetElmerTarif] = new byte[152];            // SmpElectricityMeterConfig
+            Text(image[SmpMessageCmGetElmerTarif], 57, "EUR");           // CurrencyCode, after 3x6 tariff bytes, interval, input, 9 rates
+            image[SmpMessageCmGetElmer] = new byte[369];                 // SmpElmerActData
+            image[SmpMessageCmGetNotebook] = new byte[64];               // SmpNotebook: object, measure name
+            Text(image[SmpMessageCmGetNotebook], 0, "Stand-in object");
+            Text(image[SmpMessageCmGetNotebook], 32, "Stand-in measure");
+            image[SmpMessageCmGetModemInitString] = new byte[32];        // SmpModemInitString
+            Text(image[SmpMessageCmGetModemInitString], 0, "ATZ");
+            image[SmpMessageCmGetConstants] = new byte[510];             // SmpConstants
+            image[SmpMessageCmGetProfileStatus] = new byte[99];          // SmpSxMProfileStatus
+            image[SmpMessageCmSetArcConfig] = new byte[33];              // SmpArcConfig, sent inside the status
+            byte[] ac = image[SmpMessageCmSetArcConfig];
             Put(ac, 0, 600, 4);                   // RecInterval 600 s
             ac[4] = 0x0F; ac[5] = 0x07;           // uLN, uLL
             Put(ac, 6, 0x0F, 4);                  // iL
@@ -116,7 +123,7 @@ namespace Device
             });
             accept.IsBackground = true;
             accept.Start();
-            log.Info("Meter " + image[0x4E][0] + " listening on 127.0.0.1:" + Port);
+            log.Info("Meter " + image[SmpMessageCmGetConfig][0] + " listening on 127.0.0.1:" + Port);
         }
 
         public void Stop()
@@ -173,41 +180,41 @@ namespace Device
             MessageQuadetorLong request = new MessageQuadetorLong(frame);
             byte type = request.messageType;
             byte[] body = request.read_ByteArray(4, (ushort)(frame.Length - 2)).bytes;
-            byte own = image[0x4E][0];
+            byte own = image[SmpMessageCmGetConfig][0];
             if (!request.checkCrc())
             {
                 log.Error("Request with bad CRC: " + request.toHexString());
                 return replies;
             }
-            if (type != 0x01 && request.deviceAddress != own)
+            if (type != SmpMessageCmIdentify && request.deviceAddress != own)
                 return replies;
             lock (image)
             {
                 byte block;
-                if (type == 0x01)
+                if (type == SmpMessageCmIdentify)
                 {
                     identify[12] = own;
                     replies.Add(Reply(own, type, identify));
                 }
-                else if (type == 0x14)
+                else if (type == SmpMessageCmGetStatus)
                     replies.Add(Reply(own, type, Status()));
-                else if (type == 0x11)
+                else if (type == SmpMessageCmGetRTC)
                 {
                     byte[] rtc = new byte[10];
                     Put(rtc, 0, 1, 2);
                     Put(rtc, 2, Now(), 8);
                     replies.Add(Reply(own, type, rtc));
                 }
-                else if (type == 0x46 && body.Length == 4)
+                else if (type == SmpMessageCmInfo && body.Length == 4)
                 {
                     uint selector = (uint)Get(body, 0, 4);
                     byte[] info = selector == 1 ? info1 : selector == 2 ? info2 : selector == 4 ? info4 : null;
                     if (info != null)
                         replies.Add(Reply(own, type, info));
                 }
-                else if (type == 0x3A && body.Length == 4)
+                else if (type == SmpMessageCmGetAllActData && body.Length == 4)
                     replies.Add(Reply(own, type, ActualData(BitConverter.ToUInt32(body, 0))));
-                else if (type == 0x16 && body.Length == 8)
+                else if (type == SmpMessageCmGetRecord && body.Length == 8)
                     replies.AddRange(Archive(own, body[0], (uint)Get(body, 1, 4), (ushort)Get(body, 5, 2), body[7] + 1));
                 else if (setToGet.TryGetValue(type, out block) && body.Length > 8)
                 {
@@ -215,22 +222,22 @@ namespace Device
                     Array.Copy(body, 8, image[block], 0, Math.Min(body.Length - 8, image[block].Length));
                     replies.Add(Reply(own, type, new byte[1]));
                 }
-                else if (type == 0x37 && body.Length == 2)
+                else if (type == SmpMessageCmSetSProfileTime && body.Length == 2)
                 {
-                    Array.Copy(body, 0, image[0x36], 80, 2); // SProfileDay in the profile status
+                    Array.Copy(body, 0, image[SmpMessageCmGetProfileStatus], 80, 2); // SProfileDay in the profile status
                     replies.Add(Reply(own, type, new byte[1]));
                 }
-                else if (type == 0x38 && body.Length == 8)
+                else if (type == SmpMessageCmClrMProfile && body.Length == 8)
                 {
                     // The M profile is emptied: no records, no maxima, the clear time in the profile status.
                     arcCur[2] = 0;
-                    Array.Clear(image[0x36], 40, 40);
-                    Put(image[0x36], 91, Now(), 8);
+                    Array.Clear(image[SmpMessageCmGetProfileStatus], 40, 40);
+                    Put(image[SmpMessageCmGetProfileStatus], 91, Now(), 8);
                     replies.Add(Reply(own, type, new byte[1]));
                 }
-                else if (type == 0x00)
+                else if (type == SmpMessageCmReset)
                     replies.Add(Reply(own, type, new byte[1]));
-                else if (type != 0x23 && image.ContainsKey(type))
+                else if (type != SmpMessageCmSetArcConfig && image.ContainsKey(type))
                     replies.Add(Reply(own, type, image[type]));
                 else
                     log.Error("Request not answered: " + request.toHexString());
@@ -257,13 +264,13 @@ namespace Device
                 Put(status, at + 8, t == 0 ? last : first, 8);
                 Put(status, at + 16, t == 0 ? first : last, 8);
             }
-            Array.Copy(image[0x23], 0, status, 170, 33);
+            Array.Copy(image[SmpMessageCmSetArcConfig], 0, status, 170, 33);
             return status;
         }
 
         ulong RecordTime(byte type, uint address)
         {
-            uint interval = type == 0 ? (uint)Math.Max(1, (int)Get(image[0x23], 0, 4)) : arcInterval[type];
+            uint interval = type == 0 ? (uint)Math.Max(1, (int)Get(image[SmpMessageCmSetArcConfig], 0, 4)) : arcInterval[type];
             return T0 + (ulong)address * interval * 1000;
         }
 
@@ -272,7 +279,7 @@ namespace Device
         {
             if (type != 0)
                 return arcLen[type];
-            return new QUADETOR.Structures.SMP.SmpArcConfig(new ByteArray((byte[])image[0x23].Clone())).getArchiveLength();
+            return new QUADETOR.Structures.SMP.SmpArcConfig(new ByteArray((byte[])image[SmpMessageCmSetArcConfig].Clone())).getArchiveLength();
         }
 
         /// <summary>
@@ -311,7 +318,7 @@ namespace Device
                     record.genCrc();
                     Array.Copy(record.bytes, 0, body, at, length);
                 }
-                frames.Add(Reply(own, 0x16, body));
+                frames.Add(Reply(own, SmpMessageCmGetRecord, body));
             }
             return frames;
         }
