@@ -34,10 +34,10 @@ namespace QUADETOR.GUILib
             InitializeComponent();
             this.deviceOperationProvider = operationProvider;
 
-            this.btn_saveArchiveConfigToFile.Image = (Image)new Icon(QUADETOR.GUILib.Resources.UserIcons.ICO_Save, 32, 32).ToBitmap();
-            this.btn_loadArchiveFromFile.Image = (Image)new Icon(QUADETOR.GUILib.Resources.UserIcons.ICO_Load, 32, 32).ToBitmap();
-            this.btn_CloseForm.Image = (Image)new Icon(QUADETOR.GUILib.Resources.UserIcons.ICO_stop, 32, 32).ToBitmap();
-            this.lbl_MessageIcon.Image = (Image)new Icon(QUADETOR.GUILib.Resources.UserIcons.ICO_info, 32, 32).ToBitmap();
+            this.btn_saveArchiveConfigToFile.Image = new Icon(QUADETOR.GUILib.Resources.UserIcons.ICO_Save, 32, 32).ToBitmap();
+            this.btn_loadArchiveFromFile.Image = new Icon(QUADETOR.GUILib.Resources.UserIcons.ICO_Load, 32, 32).ToBitmap();
+            this.btn_CloseForm.Image = new Icon(QUADETOR.GUILib.Resources.UserIcons.ICO_stop, 32, 32).ToBitmap();
+            this.lbl_MessageIcon.Image = new Icon(QUADETOR.GUILib.Resources.UserIcons.ICO_info, 32, 32).ToBitmap();
         }
         
 
@@ -167,12 +167,12 @@ namespace QUADETOR.GUILib
 
             if (result)
             {
-                this.lbl_MessageIcon.Image = (Image)new Icon(QUADETOR.GUILib.Resources.UserIcons.ICO_sync, 32, 32).ToBitmap();
+                this.lbl_MessageIcon.Image = new Icon(QUADETOR.GUILib.Resources.UserIcons.ICO_sync, 32, 32).ToBitmap();
                 displayMessage("Settings was sucessfully written to the device.");
             }
             else
             {
-                this.lbl_MessageIcon.Image = (Image)new Icon(QUADETOR.GUILib.Resources.UserIcons.ICO_stop, 32, 32).ToBitmap();
+                this.lbl_MessageIcon.Image = new Icon(QUADETOR.GUILib.Resources.UserIcons.ICO_stop, 32, 32).ToBitmap();
                 showMessage("Error while setting the device.");
             }
         }
@@ -281,7 +281,7 @@ namespace QUADETOR.GUILib
                 }
                 catch (Exception ex)
                 {
-                    this.lbl_MessageIcon.Image = (Image)new Icon(QUADETOR.GUILib.Resources.UserIcons.ICO_stop, 32, 32).ToBitmap();
+                    this.lbl_MessageIcon.Image = new Icon(QUADETOR.GUILib.Resources.UserIcons.ICO_stop, 32, 32).ToBitmap();
                     showMessage(ex.Message);
                     log.Error(ex.Message);
                     log.Debug(ex.StackTrace);
@@ -340,7 +340,7 @@ namespace QUADETOR.GUILib
             }
             catch (Exception ex)
             {
-                this.lbl_MessageIcon.Image = (Image)new Icon(QUADETOR.GUILib.Resources.UserIcons.ICO_stop, 32, 32).ToBitmap();
+                this.lbl_MessageIcon.Image = new Icon(QUADETOR.GUILib.Resources.UserIcons.ICO_stop, 32, 32).ToBitmap();
                 showMessage(ex.Message);
                 log.Error(ex);
             }
@@ -372,12 +372,12 @@ namespace QUADETOR.GUILib
                     showMessage("Unsupported configuration file");
                 }
 
-                this.lbl_MessageIcon.Image = (Image)new Icon(QUADETOR.GUILib.Resources.UserIcons.ICO_sync, 32, 32).ToBitmap();
+                this.lbl_MessageIcon.Image = new Icon(QUADETOR.GUILib.Resources.UserIcons.ICO_sync, 32, 32).ToBitmap();
                 displayMessage("Device setup successfuly  loaded from the file");
             }
             else
             {
-                this.lbl_MessageIcon.Image = (Image)new Icon(QUADETOR.GUILib.Resources.UserIcons.ICO_stop, 32, 32).ToBitmap();
+                this.lbl_MessageIcon.Image = new Icon(QUADETOR.GUILib.Resources.UserIcons.ICO_stop, 32, 32).ToBitmap();
                 showMessage("Error while loading device settings from file.");
             }
         }
@@ -385,7 +385,7 @@ namespace QUADETOR.GUILib
 
         public DialogResult showMessage(string message)
         {
-            this.lbl_MessageIcon.Image = (Image)new Icon(QUADETOR.GUILib.Resources.UserIcons.ICO_stop, 32, 32).ToBitmap();
+            this.lbl_MessageIcon.Image = new Icon(QUADETOR.GUILib.Resources.UserIcons.ICO_stop, 32, 32).ToBitmap();
             return MessageBox.Show(message);
         }
 
@@ -401,7 +401,7 @@ namespace QUADETOR.GUILib
             lbl_Message.Text = message;
             timerCounter = 0;
             infoTimer.Enabled = true;
-            this.lbl_MessageIcon.Image = (Image)new Icon(QUADETOR.GUILib.Resources.UserIcons.ICO_info, 32, 32).ToBitmap();                
+            this.lbl_MessageIcon.Image = new Icon(QUADETOR.GUILib.Resources.UserIcons.ICO_info, 32, 32).ToBitmap();                
         }
 
         int timerCounter = 0;

@@ -791,7 +791,7 @@ namespace QUADETOR.GUILib
             // only logged, so the previous limit and hysteresis stay shown.
             try
             {
-                Decimal fm = new Decimal((float)(_outputConfig.Udalost[th][oldSel].fMez));//Event Limit        
+                Decimal fm = new Decimal(_outputConfig.Udalost[th][oldSel].fMez);//Event Limit        
                 // The value is clamped to the control's current range, because setting
                 // NumericUpDown.Value out of range throws.
                 if (numOELimit.Maximum < fm)
@@ -904,8 +904,8 @@ namespace QUADETOR.GUILib
             // anchors the 20 mA value at raw 1023. Example: 4 mA = 0 and 20 mA = 818 give k = 1
             // and q = -205, so raw 205 maps to 0 and raw 1023 maps to 818. If both fields hold the
             // same value, k is 0 and every raw count maps to that value.
-            _outputConfig.Input.k = (float)((float)((float)this.num20ma.Value - (float)this.num4ma.Value) / 818.0f); //(20-4)*1023/(2^12)=4mA
-            _outputConfig.Input.q = (float)((float)this.num20ma.Value - 1023.0f * _outputConfig.Input.k);
+            _outputConfig.Input.k = (float)((float)this.num20ma.Value - (float)this.num4ma.Value) / 818.0f; //(20-4)*1023/(2^12)=4mA
+            _outputConfig.Input.q = (float)this.num20ma.Value - 1023.0f * _outputConfig.Input.k;
                 
 
             #region  quantity name

@@ -212,7 +212,7 @@ namespace Service
             Comm.close();            
             if (TimeAns != null && TimeAns.Count == 1 && TimeAns[0] != null)
             {
-                SmpArchiveBase archive = new SmpArchiveBase(TimeAns[0].read_ByteArray(4, (ushort)((ushort)(TimeAns[0].messageLength + 4))));
+                SmpArchiveBase archive = new SmpArchiveBase(TimeAns[0].read_ByteArray(4, (ushort)(TimeAns[0].messageLength + 4)));
                 if (archive.curRec >= 0)
                 {
                     TimeBody.ArcSetting.ArcStartAddress = 0;
@@ -232,7 +232,7 @@ namespace Service
             ArchiveStats AS = new ArchiveStats();
             ConnectDB(Mes);
             AS = SyletixFacade.instance.GetArchiveStatisticsByMeasure(count);
-            DateTime stat = (DateTime)AS.MainArchive.DateRange.DateMin;
+            DateTime stat = AS.MainArchive.DateRange.DateMin;
             System.Console.WriteLine(stat.ToString());
             System.Console.WriteLine(AS.MainArchive.RecordCount.ToString());
             System.Console.WriteLine(AS.MainArchive.DateRange.DateMax.ToString());
@@ -616,13 +616,13 @@ namespace Service
             if (Mes.bd.AvailableDevices.TCPSett == null)
             {                
                 DevAd = Mes.bd.AvailableDevices.COMSett.DeviceAddress;
-                porT = (string)Mes.bd.AvailableDevices.COMSett.Port;
+                porT = Mes.bd.AvailableDevices.COMSett.Port;
                 ComSelected = true;
             }
             else if (Mes.bd.AvailableDevices.COMSett == null)
             {
                 DevAd = Mes.bd.AvailableDevices.TCPSett.DeviceAdress;
-                porT = (string)Mes.bd.AvailableDevices.TCPSett.IP;
+                porT = Mes.bd.AvailableDevices.TCPSett.IP;
                 ComSelected = false;
             }
             else 
@@ -863,7 +863,7 @@ namespace Service
                     {                        
                         for (int i = 0; i <= 255; i++)
                         {
-                            COM = new CommIO((string)PorT, Mes.bd.AvailableDevices.COMSett.BaudRate, Mes.bd.AvailableDevices.COMSett.Parity, Mes.bd.AvailableDevices.COMSett.DataBits, Mes.bd.AvailableDevices.COMSett.StopBits);
+                            COM = new CommIO(PorT, Mes.bd.AvailableDevices.COMSett.BaudRate, Mes.bd.AvailableDevices.COMSett.Parity, Mes.bd.AvailableDevices.COMSett.DataBits, Mes.bd.AvailableDevices.COMSett.StopBits);
                             COM.open();
                             Identify = (SmpIdentify)ServiceFacade.instance.getSmpData(typeof(SmpIdentify), (AbstractChannel)COM, (byte)i);
                             COM.close();
@@ -877,7 +877,7 @@ namespace Service
                                 NoOfDev++;
                                 Protocol.COMSetting COMSetting = new Protocol.COMSetting();
                                 COMSetting.DeviceAddress = Identify.DeviceAddr;
-                                COMSetting.Port = (string)PorT;
+                                COMSetting.Port = PorT;
                                 COMSetting.BaudRate = Mes.bd.AvailableDevices.COMSett.BaudRate;
                                 COMSetting.StopBits = Mes.bd.AvailableDevices.COMSett.StopBits;
                                 COMSetting.Parity = Mes.bd.AvailableDevices.COMSett.Parity;
@@ -892,8 +892,8 @@ namespace Service
                     {
                         try
                         {
-                            IP = (string)Mes.bd.AvailableDevices.TCPSett.IP.Substring(0, Mes.bd.AvailableDevices.TCPSett.IP.IndexOf(":"));
-                            port = (ushort)(System.UInt16.Parse(Mes.bd.AvailableDevices.TCPSett.IP.Substring(Mes.bd.AvailableDevices.TCPSett.IP.IndexOf(":") + 1)));
+                            IP = Mes.bd.AvailableDevices.TCPSett.IP.Substring(0, Mes.bd.AvailableDevices.TCPSett.IP.IndexOf(":"));
+                            port = System.UInt16.Parse(Mes.bd.AvailableDevices.TCPSett.IP.Substring(Mes.bd.AvailableDevices.TCPSett.IP.IndexOf(":") + 1));
                         }
                         catch (System.Exception e)
                         {
@@ -920,7 +920,7 @@ namespace Service
                             {
                                 NoOfDev++;
                                 Protocol.TCPSetting TCPSetting = new Protocol.TCPSetting();
-                                TCPSetting.IP = (string)Mes.bd.AvailableDevices.TCPSett.IP;
+                                TCPSetting.IP = Mes.bd.AvailableDevices.TCPSett.IP;
                                 TCPSetting.DeviceAdress = Identify.DeviceAddr;
                                 AvDevL.Add(new Protocol.AvailableDevices(NoOfDev, Identify, TCPSetting, null));
                             }
@@ -1352,8 +1352,8 @@ namespace Service
                 {
                     try
                     {
-                        IP = (string)Device.TCPSett.IP.Substring(0, Device.TCPSett.IP.IndexOf(":"));
-                        port = (ushort)(System.UInt16.Parse(Device.TCPSett.IP.Substring(Device.TCPSett.IP.IndexOf(":") + 1)));
+                        IP = Device.TCPSett.IP.Substring(0, Device.TCPSett.IP.IndexOf(":"));
+                        port = System.UInt16.Parse(Device.TCPSett.IP.Substring(Device.TCPSett.IP.IndexOf(":") + 1));
                     }
                     catch (System.Exception e)
                     {
@@ -1368,8 +1368,8 @@ namespace Service
                 }
                 else if(Device.COMSett != null)
                 {
-                    IP = (string)Device.COMSett.Port;
-                    Comm = new CommIO((string)Device.COMSett.Port,Device.COMSett.BaudRate, Device.COMSett.Parity, Device.COMSett.DataBits, Device.COMSett.StopBits);
+                    IP = Device.COMSett.Port;
+                    Comm = new CommIO(Device.COMSett.Port,Device.COMSett.BaudRate, Device.COMSett.Parity, Device.COMSett.DataBits, Device.COMSett.StopBits);
                 }
                 else
                 {
@@ -1409,7 +1409,7 @@ namespace Service
             System.Messaging.Message SendMsg = new System.Messaging.Message();
             try
             {
-                send_Q = new MessageQueue("FormatName:Direct=TCP:" + (string)Ms.hd.ClAddr + @"\private$\" + (string)Ms.hd.Qname);
+                send_Q = new MessageQueue("FormatName:Direct=TCP:" + Ms.hd.ClAddr + @"\private$\" + Ms.hd.Qname);
                 send_Q.Formatter = new XmlMessageFormatter(new Type[] { typeof(string) });
             }
             catch (MessageQueueException exception)

@@ -333,8 +333,8 @@ namespace Syletix.Business
                 // 100, 10 replies of 8 records gives 180, then one reply of remain records from
                 // there.
                 getMessage = MessageQuadetorLong.getArchive(deviceAddress, archiveType,
-                    (UInt32)archiveStartAddress + archiveCount * (UInt32)replyCount,
-                    (UInt16)remain, (byte)1);
+                    archiveStartAddress + archiveCount * (UInt32)replyCount,
+                    remain, (byte)1);
                 List<MessageQuadetorLong> answer_rem = commChanel.communicate(getMessage);
                 // Remainder replies are appended after the main ones, so the factory sees all
                 // records in request order; a null first answer throws here rather than being

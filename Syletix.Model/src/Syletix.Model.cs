@@ -40,7 +40,7 @@ namespace Syletix.Model {
             SmpArcConfigDB a = conf.arcConfig;
             if (a.harm != oldArcConfig.harm | a.harm_degree != oldArcConfig.harm_degree | a.interharm != oldArcConfig.interharm) {
                 HarmBA = newHarmBytesByArcConfig();
-                oldArcConfig = new SmpArcConfigDB(((QuadetorStructure)conf.arcConfig).toByteArray(), Session);
+                oldArcConfig = new SmpArcConfigDB(conf.arcConfig.toByteArray(), Session);
             }
             base.Save();
         }
@@ -328,7 +328,7 @@ namespace Syletix.Model {
             SmpArcConfigDB arcConf = configs.arcConfig;
             // Takes a byte-level copy of the archive settings, so a later change to conf.arcConfig
             // can be detected by comparing against this snapshot.
-            oldArcConfig = new SmpArcConfigDB(((QuadetorStructure)arcConf).toByteArray(), session);
+            oldArcConfig = new SmpArcConfigDB(arcConf.toByteArray(), session);
             data.counter = 1;
             ReadProperties(ref data);
             _key.measName = Obj;
@@ -342,7 +342,7 @@ namespace Syletix.Model {
                 fdb = null;
             }
             else {
-                fdb = new SmpArchiveMainfDB(data, (SmpArcConfig)arcConf, session, this);
+                fdb = new SmpArchiveMainfDB(data, arcConf, session, this);
             }
 
             SetHarmDB(ref data);
@@ -352,7 +352,7 @@ namespace Syletix.Model {
                 Flicker_Unbalancedb = null;
             }
             else {
-                Flicker_Unbalancedb = new SmpArchiveMainFlickerAndUnbalanceDB(data, (SmpArcConfig)arcConf, session, this);
+                Flicker_Unbalancedb = new SmpArchiveMainFlickerAndUnbalanceDB(data, arcConf, session, this);
             }
         }
 
@@ -387,7 +387,7 @@ namespace Syletix.Model {
         void SmpArchiveMainDB_Changed(object sender, ObjectChangeEventArgs e) {
             if(e.Reason == ObjectChangeReason.PropertyChanged){
                 
-				oldArcConfig = new SmpArcConfigDB(((QuadetorStructure)conf.arcConfig).toByteArray(), Session);
+				oldArcConfig = new SmpArcConfigDB(conf.arcConfig.toByteArray(), Session);
             }
         }
 

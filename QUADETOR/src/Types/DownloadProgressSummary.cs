@@ -149,7 +149,7 @@ namespace QUADETOR.Types
             get
             {
                 // Goes wrong if OperationsCompleted is negative or larger than OperationCount.
-                return (uint)(OperationCount - (uint)OperationsCompleted);
+                return OperationCount - (uint)OperationsCompleted;
             }
         }
         /// <summary>

@@ -208,11 +208,11 @@ namespace QUADETOR.Structures.Novar
             result.append_u32(this.AvePQCounter[1]);
             for (int i = 0; i < 14; i++)
             {
-                result.append_u16((UInt16)this.OutputSwitchNo64[i]);
+                result.append_u16(this.OutputSwitchNo64[i]);
             }
             for (int i = 0; i < 14; i++)
             {
-                result.append_u16((UInt16)this.OutputSwitchOnTime2H[i]);
+                result.append_u16(this.OutputSwitchOnTime2H[i]);
             }
             result.append_u16(this.ManualStepValue);
             return result;

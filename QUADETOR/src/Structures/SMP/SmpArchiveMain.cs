@@ -333,7 +333,7 @@ namespace QUADETOR.Structures.SMP
 
         public override ushort getArcLen()
         {
-            return (ushort)arcConfig.getArchiveLength();
+            return arcConfig.getArchiveLength();
         }
     }
 }

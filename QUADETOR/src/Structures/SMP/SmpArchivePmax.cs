@@ -91,7 +91,7 @@ namespace QUADETOR.Structures.SMP
                     {
                         // read_ByteArray runs before the constructor, so a rejected record is
                         // logged and skipped while the counter still moves on to the next one.
-                        arrayListBase.Add((SmpArchiveBase)new SmpArchivePmax(baseStatus, answer.read_ByteArray(base_arch_len)));
+                        arrayListBase.Add(new SmpArchivePmax(baseStatus, answer.read_ByteArray(base_arch_len)));
                     }
                     catch (Communication.InvalidStructureException e)
                     {

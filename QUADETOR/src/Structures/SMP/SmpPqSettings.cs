@@ -46,48 +46,48 @@ namespace QUADETOR.Structures.SMP
             structure.checkNullAndLength(structure, "SmpPqSettings", GetLength());
             structure.counter = 0;
 
-            pqSetup = (UInt32)structure.read_u32_BE();
-            f_allLowBand = (UInt16)structure.read_u16_BE();
-            f_allHighBand = (UInt16)structure.read_u16_BE();
-            f_mostLowBand = (UInt16)structure.read_u16_BE();
-            f_mostHighBand = (UInt16)structure.read_u16_BE();
-            U_allLowBand = (UInt16)structure.read_u16_BE();
-            U_allHighBand = (UInt16)structure.read_u16_BE();
-            U_mostLowBand = (UInt16)structure.read_u16_BE();
-            U_mostHighBand = (UInt16)structure.read_u16_BE();
-            dU_minSpeed = (UInt16)structure.read_u16_BE();
-            dU_minDifference = (UInt16)structure.read_u16_BE();
-            dU_hysteresis = (UInt16)structure.read_u16_BE();
-            dU_endTime = (UInt16)structure.read_u16_BE();
+            pqSetup = structure.read_u32_BE();
+            f_allLowBand = structure.read_u16_BE();
+            f_allHighBand = structure.read_u16_BE();
+            f_mostLowBand = structure.read_u16_BE();
+            f_mostHighBand = structure.read_u16_BE();
+            U_allLowBand = structure.read_u16_BE();
+            U_allHighBand = structure.read_u16_BE();
+            U_mostLowBand = structure.read_u16_BE();
+            U_mostHighBand = structure.read_u16_BE();
+            dU_minSpeed = structure.read_u16_BE();
+            dU_minDifference = structure.read_u16_BE();
+            dU_hysteresis = structure.read_u16_BE();
+            dU_endTime = structure.read_u16_BE();
             // A fresh array is created on every read, so earlier arrays held by callers are not
             // modified.
             dU_diffClasses = new UInt16[4];
-            dU_diffClasses[0] = (UInt16)structure.read_u16_BE();
-            dU_diffClasses[1] = (UInt16)structure.read_u16_BE();
-            dU_diffClasses[2] = (UInt16)structure.read_u16_BE();
-            dU_diffClasses[3] = (UInt16)structure.read_u16_BE();
+            dU_diffClasses[0] = structure.read_u16_BE();
+            dU_diffClasses[1] = structure.read_u16_BE();
+            dU_diffClasses[2] = structure.read_u16_BE();
+            dU_diffClasses[3] = structure.read_u16_BE();
 
-            Pst_mostLimit = (UInt16)structure.read_u16_BE();
-            Plt_mostLimit = (UInt16)structure.read_u16_BE();
-            THDU_Limit = (UInt16)structure.read_u16_BE();
+            Pst_mostLimit = structure.read_u16_BE();
+            Plt_mostLimit = structure.read_u16_BE();
+            THDU_Limit = structure.read_u16_BE();
             // 64 limit values are read in a row, followed directly by another 64 for
             // interharmonics.
             harm_Limit = new UInt16[64];
             for (int i = 0; i < 64; i++) {
-                harm_Limit[i] = (UInt16)structure.read_u16_BE();
+                harm_Limit[i] = structure.read_u16_BE();
             }
             interharm_Limit = new UInt16[64];
             for (int i = 0; i < 64; i++) {
-                interharm_Limit[i] = (UInt16)structure.read_u16_BE();
+                interharm_Limit[i] = structure.read_u16_BE();
             }
-            UNB_U_allLimit = (UInt16)structure.read_u16_BE();
-            UNB_U_mostLimit = (UInt16)structure.read_u16_BE();
-            dipLimit = (UInt16)structure.read_u16_BE();
-            swellLimit = (UInt16)structure.read_u16_BE();
-            powerFailLimit = (UInt16)structure.read_u16_BE();
+            UNB_U_allLimit = structure.read_u16_BE();
+            UNB_U_mostLimit = structure.read_u16_BE();
+            dipLimit = structure.read_u16_BE();
+            swellLimit = structure.read_u16_BE();
+            powerFailLimit = structure.read_u16_BE();
 
             // The final u16 ends the 310-byte block.
-            hysteresis = (UInt16)structure.read_u16_BE();
+            hysteresis = structure.read_u16_BE();
         }
 
         #region zvl. hodnoty
@@ -354,42 +354,42 @@ namespace QUADETOR.Structures.SMP
         public override ByteArray toByteArray()
         {
             ByteArray ret = new ByteArray(GetLength());
-            ret.append_u32_BE((UInt32)pqSetup);
-            ret.append_u16_BE((UInt16)f_allLowBand);
-            ret.append_u16_BE((UInt16)f_allHighBand);
-            ret.append_u16_BE((UInt16)f_mostLowBand);
-            ret.append_u16_BE((UInt16)f_mostHighBand);
-            ret.append_u16_BE((UInt16)U_allLowBand);
-            ret.append_u16_BE((UInt16)U_allHighBand);
-            ret.append_u16_BE((UInt16)U_mostLowBand);
-            ret.append_u16_BE((UInt16)U_mostHighBand);
-            ret.append_u16_BE((UInt16)dU_minSpeed);
-            ret.append_u16_BE((UInt16)dU_minDifference);
-            ret.append_u16_BE((UInt16)dU_hysteresis);
-            ret.append_u16_BE((UInt16)dU_endTime);
+            ret.append_u32_BE(pqSetup);
+            ret.append_u16_BE(f_allLowBand);
+            ret.append_u16_BE(f_allHighBand);
+            ret.append_u16_BE(f_mostLowBand);
+            ret.append_u16_BE(f_mostHighBand);
+            ret.append_u16_BE(U_allLowBand);
+            ret.append_u16_BE(U_allHighBand);
+            ret.append_u16_BE(U_mostLowBand);
+            ret.append_u16_BE(U_mostHighBand);
+            ret.append_u16_BE(dU_minSpeed);
+            ret.append_u16_BE(dU_minDifference);
+            ret.append_u16_BE(dU_hysteresis);
+            ret.append_u16_BE(dU_endTime);
 
-            ret.append_u16_BE((UInt16)dU_diffClasses[0]);
-            ret.append_u16_BE((UInt16)dU_diffClasses[1]);
-            ret.append_u16_BE((UInt16)dU_diffClasses[2]);
-            ret.append_u16_BE((UInt16)dU_diffClasses[3]);
+            ret.append_u16_BE(dU_diffClasses[0]);
+            ret.append_u16_BE(dU_diffClasses[1]);
+            ret.append_u16_BE(dU_diffClasses[2]);
+            ret.append_u16_BE(dU_diffClasses[3]);
 
-            ret.append_u16_BE((UInt16)Pst_mostLimit);
-            ret.append_u16_BE((UInt16)Plt_mostLimit);
-            ret.append_u16_BE((UInt16)THDU_Limit);
+            ret.append_u16_BE(Pst_mostLimit);
+            ret.append_u16_BE(Plt_mostLimit);
+            ret.append_u16_BE(THDU_Limit);
 
             for (int i = 0; i < 64; i++) {
-                ret.append_u16_BE((UInt16)harm_Limit[i]);
+                ret.append_u16_BE(harm_Limit[i]);
             }
             for (int i = 0; i < 64; i++) {
-                ret.append_u16_BE((UInt16)interharm_Limit[i]);
+                ret.append_u16_BE(interharm_Limit[i]);
             }
 
-            ret.append_u16_BE((UInt16)UNB_U_allLimit);
-            ret.append_u16_BE((UInt16)UNB_U_mostLimit);
-            ret.append_u16_BE((UInt16)dipLimit);
-            ret.append_u16_BE((UInt16)swellLimit);
-            ret.append_u16_BE((UInt16)powerFailLimit);
-            ret.append_u16_BE((UInt16)hysteresis);
+            ret.append_u16_BE(UNB_U_allLimit);
+            ret.append_u16_BE(UNB_U_mostLimit);
+            ret.append_u16_BE(dipLimit);
+            ret.append_u16_BE(swellLimit);
+            ret.append_u16_BE(powerFailLimit);
+            ret.append_u16_BE(hysteresis);
 
             return ret;
         }
