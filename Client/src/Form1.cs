@@ -74,7 +74,7 @@ namespace Client
             textBox1.Clear();
             prijatoXMLBox.Clear();
 
-            SendTime[mID] = System.DateTime.Now.ToLongTimeString().ToString();
+            SendTime[mID] = System.DateTime.Now.ToLongTimeString();
             lSendTime.Text = SendTime[mID];
             // create a request message 
             Send(RequestBox.Text, null);   // posle request
@@ -513,7 +513,7 @@ namespace Client
 
             // SendTime is indexed by the id that Send is about to assign, because mID is not yet
             // incremented at this point.
-            SendTime[mID] = System.DateTime.Now.ToLongTimeString().ToString();
+            SendTime[mID] = System.DateTime.Now.ToLongTimeString();
             lSendTime.Text = SendTime[mID];
 
             MsgBody mbody = new MsgBody();

@@ -297,8 +297,7 @@ namespace Syletix.Facade
         {
             // Wraps the array in a statistics object; the array reference itself is not reassigned
             // here.
-            QUADETOR.Types.SequenceStatistics st = new QUADETOR.Types.SequenceStatistics(data);
-            return st;
+            return new QUADETOR.Types.SequenceStatistics(data);
         }
 
         #endregion

@@ -363,8 +363,7 @@ namespace Syletix.Facade
         /// </summary>
         public QUADETOR.Types.SequenceStatistics CalculateSequenceStatistic(ref double[] data)
         {
-            QUADETOR.Types.SequenceStatistics st = new QUADETOR.Types.SequenceStatistics(data);
-            return st;
+            return new QUADETOR.Types.SequenceStatistics(data);
         }
     }
 }

@@ -307,13 +307,13 @@ namespace Syletix.Model
         {
             // Duration is stopTime minus start Time. It is negative if the stored stop precedes
             // the start.
-            get { SmpArchivePQEventDBKey tmp = this.key; return tmp.stopTime - this.key.Time; }
+            get { return this.key.stopTime - this.key.Time; }
             
         }
 
         public long TrvaniTicks
         {
-            get { TimeSpan tmp = this.Trvani; return tmp.Ticks; }
+            get { return this.Trvani.Ticks; }
         }
         [QUADETOR.Structures.SMP.QuantityDescriptAttribute("Extreme", "V", "")]
         public float extremec {
@@ -472,7 +472,7 @@ namespace Syletix.Model
         [QUADETOR.Structures.SMP.QuantityDescriptAttribute("Duration", "ms", "Time")]
         public TimeSpan Trvani {
             // The duration is end time minus start time, both read from the linked log.
-            get { SmpArchiveLOGDBKey tmp = this.key; return tmp.endTime - this.key.Time; }
+            get { return this.key.endTime - this.key.Time; }
         }
         public SmpArchiveLogDB(ByteArray structure, Session session, SmpMeasNameDB obj)
             : base(null, structure, session)

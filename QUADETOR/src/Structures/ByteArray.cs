@@ -587,16 +587,14 @@ namespace QUADETOR.Structures
             String result = null;
             for (int i = 0; i < this.bytes.Length; i++)
 			{
-			    result = result + " " + string.Format(string.Format("{0:X2}", this.bytes[i]));
+			    result = result + " " + string.Format("{0:X2}", this.bytes[i]);
 			}
             return result;
         }
         
         public Byte read_u8(UInt16 where)
         {
-            Byte result;            
-            result = this.bytes[where];
-            return result;
+            return this.bytes[where];
         }
         public Byte read_u8()
         {

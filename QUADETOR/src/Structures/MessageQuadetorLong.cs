@@ -483,14 +483,12 @@ namespace QUADETOR.Structures
 
         public static MessageQuadetorLong adjustTime(byte address)
         {
-            DateTime actTime = new DateTime();
-            actTime = DateTime.Now;
+            DateTime actTime = DateTime.Now;
 
             // The start of the current local hour.
             DateTime waitTime = new DateTime(actTime.Year, actTime.Month, actTime.Day, actTime.Hour, 0, 0);
 
-            TimeSpan diff = new TimeSpan();
-            diff = actTime - waitTime;
+            TimeSpan diff = actTime - waitTime;
             // Seconds since the start of the hour, from 0 to 3599, so the value fits the two-byte
             // field. At 14:25:30 this is 1530, sent as 0x05 0xFA.
             int diffSeconds = (int)diff.TotalSeconds;

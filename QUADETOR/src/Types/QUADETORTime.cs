@@ -66,7 +66,6 @@ namespace QUADETOR.Types
             // (0x2D) is stored as 0x40 in byte 0 and 0xD0 in byte 1, giving 0x20 + 0x0D = 45.
             int minute = ((TPTime[0] & 0xE0) >> 1) +
               ((TPTime[1] & 0xF0) >> 4);
-            int second2 = second;
             // A zero month or day means an empty field; it returns the sentinel without going
             // through the exception path.
             if (month == 0 || day == 0)
@@ -75,8 +74,7 @@ namespace QUADETOR.Types
             // more, throw in the DateTime constructor and are turned into invalidTime here.
             try
             {
-                DateTime tm = new DateTime(year, month, day, hour, minute, second2);
-                return tm;
+                return new DateTime(year, month, day, hour, minute, second);
             }
             catch (Exception e)
             {
@@ -149,13 +147,11 @@ namespace QUADETOR.Types
         {
             DateTime tm = new DateTime(2000, 1, 1, 0, 0, 0);
 
-            TimeSpan diff = new TimeSpan();
             // Times before 2000 map to ulong.MaxValue, which milisecondsToTime reads back as
             // invalidTime.
             if (time.Ticks >= tm.Ticks)
             {
-                diff = time - tm;
-                return (ulong)diff.TotalMilliseconds;
+                return (ulong)(time - tm).TotalMilliseconds;
             }
             else
             {

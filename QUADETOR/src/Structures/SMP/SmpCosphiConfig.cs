@@ -61,7 +61,6 @@ namespace QUADETOR.Structures.SMP
         {
             QUADETOR.Structures.ByteArray str = new QUADETOR.Structures.ByteArray(80);
             str.counter = 0;
-            QUADETOR.Structures.ByteArray ba;
             str.append_u16(manufct);
             str.append_u8(manufctrev);
             str.append_u8(pgps);
@@ -103,8 +102,7 @@ namespace QUADETOR.Structures.SMP
 
             // Returns 80 bytes read from offset 0.
             str.counter = 0;
-            ba = str.read_ByteArray(80);
-            return ba;
+            return str.read_ByteArray(80);
         }
 
         /// <summary>

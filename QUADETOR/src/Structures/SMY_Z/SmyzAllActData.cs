@@ -259,7 +259,6 @@ namespace QUADETOR.Structures.SMY_Z
         {
             get
             {
-                float retval;
                 float factor = 1f;
                 // The top byte of Mtp is a flag and the low 24 bits are the base value. A top byte
                 // of 128 divides the base by 5, so a base of 100 gives 20 with the flag and 100
@@ -269,8 +268,7 @@ namespace QUADETOR.Structures.SMY_Z
                     factor = 5f;
                 }
                 float basic = conf.Mtp & 16777215;
-                retval = basic / factor;
-                return retval;
+                return basic / factor;
             }
         }
         public float Frc
