@@ -14,7 +14,7 @@ namespace Client
 
         private delegate void delegat(string str);
 
-        private XmlSerializer x = new XmlSerializer(typeof(Msg));
+        private XmlSerializer msgSerializer = new XmlSerializer(typeof(Msg));
         private string Qname = "clientQ_";
         private int Qnumber;
         private string ServiceAdress = "127.0.0.1";
@@ -122,11 +122,11 @@ namespace Client
             Msg m = new Msg();
             m.hd = hd;
             m.bd = body;
-            x.Serialize(send_m.BodyStream, m);
+            msgSerializer.Serialize(send_m.BodyStream, m);
 
             // Prepis obsahu zpravy do prehlednejsi podoby do zavedene pomocne textove promenne  
             StreamWriter write = new StreamWriter("file.txt");
-            x.Serialize(write, m);
+            msgSerializer.Serialize(write, m);
             write.Flush();
             write.Close();
 
@@ -159,7 +159,7 @@ namespace Client
 
                 Msg mess = new Msg();
 
-                mess = (Protocol.Msg)x.Deserialize(M.BodyStream);
+                mess = (Protocol.Msg)msgSerializer.Deserialize(M.BodyStream);
                 // Replies whose msgID falls outside the 500-slot history arrays are still shown,
                 // but they get no receive time and cannot be reached again from the track bar.
                 if (mess.hd.msgID >= 0 && mess.hd.msgID < RecTime.Length)
@@ -184,7 +184,7 @@ namespace Client
         {
             // Prepis obsahu zpravy do prehlednejsi podoby do zavedene pomocne textove promenne  
             StreamWriter write = new StreamWriter("file.txt");
-            x.Serialize(write, Mes);
+            msgSerializer.Serialize(write, Mes);
             write.Flush();
             write.Close();
 
@@ -195,7 +195,7 @@ namespace Client
             // file.txt is closed only after the text has been copied.
             if (prijatoXMLBox.InvokeRequired)
             {
-                delegat d = new delegat(Inv2);
+                delegat d = new delegat(ShowReceivedXml);
                 this.Invoke(d, new object[] { text });
             }
             else
@@ -347,7 +347,7 @@ namespace Client
 
            if (textBox1.InvokeRequired)
             {
-                delegat d = new delegat(Inv1);
+                delegat d = new delegat(ShowDecodedText);
                 this.Invoke(d, new object[] { tex });
             }
             else
@@ -356,12 +356,12 @@ namespace Client
             }
         }
 
-        private void Inv1(string str)
+        private void ShowDecodedText(string str)
         {
             textBox1.Text = str;
         }
 
-        private void Inv2(string st)
+        private void ShowReceivedXml(string st)
         {
             prijatoXMLBox.Text = st;
         }
@@ -410,11 +410,11 @@ namespace Client
             mbod.SmpMsgCfgInt = actdata;
             mbod.AvailableDevices = availableDevs;
             
-            x.Serialize(send_m.BodyStream, m);
+            msgSerializer.Serialize(send_m.BodyStream, m);
 
             // Prepis obsahu zpravy do prehlednejsi podoby do zavedene pomocne textove promenne  
             StreamWriter write = new StreamWriter("file.txt");
-            x.Serialize(write, m);
+            msgSerializer.Serialize(write, m);
             write.Flush();
             write.Close();
 
@@ -460,7 +460,7 @@ namespace Client
             Msg m = new Msg();
             m.hd = hd;
             m.bd = mbod;
-            x.Serialize(send_m.BodyStream, m);
+            msgSerializer.Serialize(send_m.BodyStream, m);
 
             send_m.Label = "Request";
             send_Q.Send(send_m);

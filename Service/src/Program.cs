@@ -22,7 +22,7 @@ namespace Service
     {              
         public static readonly ILog ServiceLog = LogManager.GetLogger(typeof(Program));
         public static int n=0;
-        public static XmlSerializer x = new XmlSerializer(typeof(Protocol.Msg));
+        public static XmlSerializer msgSerializer = new XmlSerializer(typeof(Protocol.Msg));
         public static MessageQueue rec_Q;
         public static MessageQueue send_Q;
         public static TcpIpIO TCP;
@@ -49,7 +49,7 @@ namespace Service
             if (File.Exists("DevList.xml"))
             {               
                 TextReader reader = new StreamReader("DevList.xml");
-                Protocol.Msg message = (Protocol.Msg)x.Deserialize(reader);
+                Protocol.Msg message = (Protocol.Msg)msgSerializer.Deserialize(reader);
                 AvDevL = message.bd.ListAvailableDevices;                
                 reader.Close();     
             }
@@ -79,7 +79,7 @@ namespace Service
                 XmlReaderSettings settings = new XmlReaderSettings();
                 settings.DtdProcessing = DtdProcessing.Ignore;
                 settings.XmlResolver = null;
-                Mes = (Protocol.Msg)x.Deserialize(XmlReader.Create(msg.BodyStream, settings));
+                Mes = (Protocol.Msg)msgSerializer.Deserialize(XmlReader.Create(msg.BodyStream, settings));
                 Console.WriteLine("Zprava {0} prijata {1}",Mes.hd.msgID,DateTime.Now.ToLongTimeString());
                 Work(Mes);                
             }
@@ -252,7 +252,7 @@ namespace Service
             Protocol.MsgBody IdentBody = new Protocol.MsgBody();
 
             MessageQuadetorLong SendMsg;
-            List<MessageQuadetorLong> IdentAns = new List<MessageQuadetorLong>();
+            List<MessageQuadetorLong> TimeAns = new List<MessageQuadetorLong>();
             List<MessageQuadetorLong> TimeMaxAns = new List<MessageQuadetorLong>();
             List<MessageQuadetorLong> TimeMaxAns_old = new List<MessageQuadetorLong>();
 
@@ -427,7 +427,7 @@ namespace Service
                         {
                             Comm.open();
                             SendMsg = MessageQuadetorLong.getInfo(dd, 2);
-                            IdentAns = Comm.communicate(SendMsg);
+                            TimeAns = Comm.communicate(SendMsg);
                             SendMsg = MessageQuadetorLong.getInfo(dd, 4);
                             TimeMaxAns = Comm.communicate(SendMsg);
                             if (first)
@@ -436,7 +436,7 @@ namespace Service
                                 first = false;
                             }
                             Comm.close();
-                            if (TimeMaxAns[0] == null || IdentAns[0] == null || TimeMaxAns_old[0] == null)
+                            if (TimeMaxAns[0] == null || TimeAns[0] == null || TimeMaxAns_old[0] == null)
                             {
                                 Err = " Comm error: TimeMaxAns[0] == null || TimeAns[0] == null || TimeMaxAns_old[0] == null";
                                 ServiceLog.Error("[" + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToLongTimeString() + "]    " + Err);
@@ -447,7 +447,7 @@ namespace Service
                             {
                                 for (int i = 7; i <= 17; i += 2)
                                 {
-                                    uint Time = IdentAns[0].read_u16((ushort)i);
+                                    uint Time = TimeAns[0].read_u16((ushort)i);
                                     System.Console.WriteLine("Time  " + (uint)i + ": " + Time.ToString() + "ms");
                                     if (Time > 200)
                                     {
@@ -600,7 +600,7 @@ namespace Service
             byte DevAd = 0;
             Protocol.MsgBody NewDevices = new Protocol.MsgBody();            
             bool ComSelected = false;
-            string porT="";
+            string port="";
             
             Comm = GetComm(Mes);
 
@@ -616,13 +616,13 @@ namespace Service
             if (Mes.bd.AvailableDevices.TCPSett == null)
             {                
                 DevAd = Mes.bd.AvailableDevices.COMSett.DeviceAddress;
-                porT = Mes.bd.AvailableDevices.COMSett.Port;
+                port = Mes.bd.AvailableDevices.COMSett.Port;
                 ComSelected = true;
             }
             else if (Mes.bd.AvailableDevices.COMSett == null)
             {
                 DevAd = Mes.bd.AvailableDevices.TCPSett.DeviceAdress;
-                porT = Mes.bd.AvailableDevices.TCPSett.IP;
+                port = Mes.bd.AvailableDevices.TCPSett.IP;
                 ComSelected = false;
             }
             else 
@@ -676,9 +676,9 @@ namespace Service
                 link_available[Mes.hd.Device] = true;
                 return;
             }
-            catch (System.Exception exceptioN)
+            catch (System.Exception exception)
             {
-                Console.WriteLine(exceptioN);
+                Console.WriteLine(exception);
                 Mes.hd.Req = "INFO";
                 NewDevices.ServiceMessage = "Device not found";
                 Mes.bd = NewDevices;
@@ -701,7 +701,7 @@ namespace Service
                 {                    
                     if (AvDevL[j].Identify.DeviceAddr == Identify.DeviceAddr)
                     {
-                        if (((AvDevL[j].COMSett != null) && (AvDevL[j].COMSett.Port == porT)) || ((AvDevL[j].TCPSett != null) && (AvDevL[j].TCPSett.IP == porT)))
+                        if (((AvDevL[j].COMSett != null) && (AvDevL[j].COMSett.Port == port)) || ((AvDevL[j].TCPSett != null) && (AvDevL[j].TCPSett.IP == port)))
                         {
                             Mes.hd.Req = "ERROR";
                             NewDevices.ServiceMessage = "Device already in list";
@@ -720,12 +720,12 @@ namespace Service
                             NoOfDev++;
                             if (ComSelected)
                             {
-                                COMSetting.Port = porT;
+                                COMSetting.Port = port;
                                 AvDevL.Insert(j, new Protocol.AvailableDevices(j + 1, Identify, null, COMSetting));
                             }
                             else
                             {
-                                TCPSetting.IP = porT;
+                                TCPSetting.IP = port;
                                 AvDevL.Insert(j, new Protocol.AvailableDevices(j + 1, Identify, TCPSetting, null));
                             }
                             NewDevices.ListAvailableDevices = AvDevL;
@@ -740,12 +740,12 @@ namespace Service
                 NoOfDev = AvDevL.Count + 1;
                 if (ComSelected)
                 {
-                    COMSetting.Port = porT;
+                    COMSetting.Port = port;
                     AvDevL.Add(new Protocol.AvailableDevices(NoOfDev, Identify, null, COMSetting));
                 }
                 else
                 {
-                    TCPSetting.IP = porT;
+                    TCPSetting.IP = port;
                     AvDevL.Add(new Protocol.AvailableDevices(NoOfDev, Identify, TCPSetting, null));
                 }                
                 NewDevices.ListAvailableDevices = AvDevL;
@@ -800,7 +800,7 @@ namespace Service
                 StreamWriter stream = new StreamWriter("DevList.xml");
                 Rep.hd = null;
                 Rep.bd.ListAvailableDevices = AvDevL;
-                x.Serialize(stream, Rep);
+                msgSerializer.Serialize(stream, Rep);
                 stream.Flush();
                 stream.Close();
                
@@ -859,15 +859,15 @@ namespace Service
                 link_available[Mes.hd.Device] = false;
                 try
                 {                    
-                    foreach (string PorT in AvCOM)
+                    foreach (string comPort in AvCOM)
                     {                        
                         for (int i = 0; i <= 255; i++)
                         {
-                            COM = new CommIO(PorT, Mes.bd.AvailableDevices.COMSett.BaudRate, Mes.bd.AvailableDevices.COMSett.Parity, Mes.bd.AvailableDevices.COMSett.DataBits, Mes.bd.AvailableDevices.COMSett.StopBits);
+                            COM = new CommIO(comPort, Mes.bd.AvailableDevices.COMSett.BaudRate, Mes.bd.AvailableDevices.COMSett.Parity, Mes.bd.AvailableDevices.COMSett.DataBits, Mes.bd.AvailableDevices.COMSett.StopBits);
                             COM.open();
                             Identify = (SmpIdentify)ServiceFacade.instance.getSmpData(typeof(SmpIdentify), (AbstractChannel)COM, (byte)i);
                             COM.close();
-                            Console.WriteLine(PorT + i);
+                            Console.WriteLine(comPort + i);
                             if (Identify == null)
                             {
                                 break;
@@ -877,7 +877,7 @@ namespace Service
                                 NoOfDev++;
                                 Protocol.COMSetting COMSetting = new Protocol.COMSetting();
                                 COMSetting.DeviceAddress = Identify.DeviceAddr;
-                                COMSetting.Port = PorT;
+                                COMSetting.Port = comPort;
                                 COMSetting.BaudRate = Mes.bd.AvailableDevices.COMSett.BaudRate;
                                 COMSetting.StopBits = Mes.bd.AvailableDevices.COMSett.StopBits;
                                 COMSetting.Parity = Mes.bd.AvailableDevices.COMSett.Parity;
@@ -1426,7 +1426,7 @@ namespace Service
             }
    
 
-            x.Serialize(SendMsg.BodyStream, Ms);
+            msgSerializer.Serialize(SendMsg.BodyStream, Ms);
             SendMsg.Label = "Reply";
             send_Q.Send(SendMsg);
             Console.WriteLine("Odpoved na zpravu {0} odeslana v {1}", Ms.hd.msgID, DateTime.Now.ToLongTimeString());

@@ -349,7 +349,7 @@ namespace Syletix.Business
         /// Saves one persistent object; duplicate keys and constraint violations are expected when
         /// a record is already stored and are only logged at debug level, returning false.
         /// </summary>
-        private bool AddXPliteObject(XPLiteObject archive)
+        private bool AddXPLiteObject(XPLiteObject archive)
             {
             if (archive == null)
                 {
@@ -394,7 +394,7 @@ namespace Syletix.Business
                 {
                 return false;
                 }
-            return AddXPliteObject(obj);
+            return AddXPLiteObject(obj);
 
             }
 
@@ -479,7 +479,7 @@ namespace Syletix.Business
                 default:
                     return false;
                 }
-            return AddXPliteObject(obj);
+            return AddXPLiteObject(obj);
             }
 
 

@@ -228,9 +228,9 @@ namespace Syletix.Business
             XPLiteObject copy = (XPLiteObject)objType.GetConstructor(new Type[] { typeof(Session) }).Invoke(new object[] { obj.Session });
             // Every public property with a setter is copied as it is, so a reference to another
             // persistent object is shared with the source rather than copied.
-            foreach (System.Reflection.PropertyInfo person in obj.GetType().GetProperties())
-                if (person.GetSetMethod() != null)
-                    person.SetValue(copy, person.GetValue(obj, null), null);
+            foreach (System.Reflection.PropertyInfo property in obj.GetType().GetProperties())
+                if (property.GetSetMethod() != null)
+                    property.SetValue(copy, property.GetValue(obj, null), null);
             return copy;
         }
 

@@ -599,8 +599,8 @@ namespace Syletix.DAL
         {
             try
             {
-                Assembly _assambly = Assembly.GetExecutingAssembly();
-                Stream _spStream = _assambly.GetManifestResourceStream(scriptFileName);
+                Assembly assembly = Assembly.GetExecutingAssembly();
+                Stream _spStream = assembly.GetManifestResourceStream(scriptFileName);
 
                 // Encoding.Default is the machine's ANSI code page, so scripts must be saved in
                 // that encoding.
@@ -627,8 +627,8 @@ namespace Syletix.DAL
         {
             try
             {
-                Assembly _assambly = Assembly.GetExecutingAssembly();
-                Stream _spStream = _assambly.GetManifestResourceStream(spName);
+                Assembly assembly = Assembly.GetExecutingAssembly();
+                Stream _spStream = assembly.GetManifestResourceStream(spName);
 
                 StreamReader streamReader = new StreamReader(_spStream, Encoding.Default);
 
@@ -695,11 +695,11 @@ namespace Syletix.DAL
             bool retval = true;
             // Resource names include the folder path, so matching on folder and file name parts
             // selects scripts; they run in manifest order.
-            foreach (string embdededRsourceName in Assembly.GetExecutingAssembly().GetManifestResourceNames())
+            foreach (string resourceName in Assembly.GetExecutingAssembly().GetManifestResourceNames())
             {
-                if (embdededRsourceName.ToUpper().EndsWith(".SQL") && embdededRsourceName.Contains("Drop") && embdededRsourceName.Contains("InstallScripts"))
+                if (resourceName.ToUpper().EndsWith(".SQL") && resourceName.Contains("Drop") && resourceName.Contains("InstallScripts"))
                 {
-                    retval &= executeStoredProcedureScript(database, embdededRsourceName);
+                    retval &= executeStoredProcedureScript(database, resourceName);
                 }
             }
 
@@ -736,13 +736,13 @@ namespace Syletix.DAL
         {
             try
             {
-                foreach (string embdededRsourceName in Assembly.GetExecutingAssembly().GetManifestResourceNames())
+                foreach (string resourceName in Assembly.GetExecutingAssembly().GetManifestResourceNames())
                 {
-                    if (embdededRsourceName.ToUpper().EndsWith(".SQL") && embdededRsourceName.Contains("Install") && embdededRsourceName.Contains("TypeTables"))
+                    if (resourceName.ToUpper().EndsWith(".SQL") && resourceName.Contains("Install") && resourceName.Contains("TypeTables"))
                     {
                         Database db = SmoHelper.getDatabase(DataLayerHelper.serverName, DataLayerHelper.databaseName);
 
-                        return executeStoredProcedureScript(db, embdededRsourceName);
+                        return executeStoredProcedureScript(db, resourceName);
                     }
                 }
             }
@@ -759,13 +759,13 @@ namespace Syletix.DAL
         private static bool reinstallStoredProcedures(Database database)
 	    {
             bool retval = true;
-            foreach (string embdededRsourceName in Assembly.GetExecutingAssembly().GetManifestResourceNames())
+            foreach (string resourceName in Assembly.GetExecutingAssembly().GetManifestResourceNames())
             {
                 // Every script under StoredProcedures whose name contains DAL_SP_ is rerun, not
                 // only missing ones.
-                if (embdededRsourceName.ToUpper().EndsWith(".SQL") && embdededRsourceName.Contains("DAL_SP_") && embdededRsourceName.Contains("StoredProcedures"))
+                if (resourceName.ToUpper().EndsWith(".SQL") && resourceName.Contains("DAL_SP_") && resourceName.Contains("StoredProcedures"))
                 {
-                    retval &= executeStoredProcedureScript(database, embdededRsourceName);
+                    retval &= executeStoredProcedureScript(database, resourceName);
                 }
             }
 

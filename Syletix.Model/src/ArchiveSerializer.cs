@@ -223,10 +223,10 @@ namespace Syletix.Model
         /// <summary>
         /// The key time is taken from the Time already parsed by the base constructor.
         /// </summary>
-        public SmpArchiveSMProfileRecDB(ByteArray structure, SmpMeasNameDB obj, bool SxMProfile, Session session)
+        public SmpArchiveSMProfileRecDB(ByteArray structure, SmpMeasNameDB measName, bool SxMProfile, Session session)
             : base(null, structure, SxMProfile, session)
         {
-            _key.measName = obj;
+            _key.measName = measName;
             _key.Time = this.Time;
         }
 
@@ -336,7 +336,7 @@ namespace Syletix.Model
         /// The base constructor parses the structure first, so type, Time, stopTime and phase are
         /// already filled when they are copied into the key here.
         /// </summary>
-        public SmpArchivePQEventDB(ByteArray structure, Session session, SmpMeasNameDB obj, SmpInstallConfigDB installConfig)
+        public SmpArchivePQEventDB(ByteArray structure, Session session, SmpMeasNameDB measName, SmpInstallConfigDB installConfig)
             : base(null, structure, session)
         {
 
@@ -345,7 +345,7 @@ namespace Syletix.Model
             _key.PQEventTypeId = session.GetObjectByKey<PqEventTypeDB>(type);
             if (_key.PQEventTypeId == null)
                 _key.PQEventTypeId = new PqEventTypeDB("Undefined typ:" + type.ToString(), this.type, session);
-            _key.measName = obj;
+            _key.measName = measName;
             _key.Time = this.Time;
             _key.stopTime = this.stopTime;
             _key.phase = this.phase;
@@ -474,7 +474,7 @@ namespace Syletix.Model
             // The duration is end time minus start time, both read from the linked log.
             get { return this.key.endTime - this.key.Time; }
         }
-        public SmpArchiveLogDB(ByteArray structure, Session session, SmpMeasNameDB obj)
+        public SmpArchiveLogDB(ByteArray structure, Session session, SmpMeasNameDB measName)
             : base(null, structure, session)
         {
             // The same rule applies as for power-quality events: an unknown log event number gets
@@ -482,7 +482,7 @@ namespace Syletix.Model
             _key.EventTypeId = session.GetObjectByKey<EventTypeDB>(this.EventType);
             if (_key.EventTypeId == null)
                 _key.EventTypeId = new EventTypeDB("Undefined typ:" + this.EventType.ToString(), this.EventType, session);
-            _key.measName = obj;
+            _key.measName = measName;
             // Time, endTime and Additional in the key read and write through this reference, so it
             // must be set before any of them is used.
             _key.log = this;
@@ -736,11 +736,11 @@ namespace Syletix.Model
         /// config is set first so that the scaled counter properties can use it. The key time comes
         /// from the record time parsed by the base constructor.
         /// </summary>
-        public SmpArchiveElmerDB(ByteArray structure, Session session, SmpMeasNameDB obj,SmpConfigsDB config)
+        public SmpArchiveElmerDB(ByteArray structure, Session session, SmpMeasNameDB measName,SmpConfigsDB config)
             : base(null, structure, session)
         {
             this.config = config;
-            _key.measName = obj;
+            _key.measName = measName;
 
             _key.Time = this.TimeZaznamu;
         }

@@ -220,13 +220,13 @@ namespace Syletix.Model {
         }
 
         /// <summary>
-        /// Reads delka big-endian words, one per order. When even is false, odd indexes get NaN and
+        /// Reads delka big-endian words, one per order. When odd is false, odd indexes get NaN and
         /// consume no bytes, which matches layouts that store even orders only.
         /// </summary>
-        private float[] bytesToFloats(ByteArray ba, int delka, float mul, bool even, bool signed) {
+        private float[] bytesToFloats(ByteArray ba, int delka, float mul, bool odd, bool signed) {
             float[] f = new float[delka];
             for (int i = 0; i < delka; i++) {
-                if (!even && (i % 2) != 0)
+                if (!odd && (i % 2) != 0)
                     f[i] = float.NaN;
                 else if (signed) {
                     f[i] = (Int16)ba.read_u16_BE() * mul;
@@ -250,7 +250,7 @@ namespace Syletix.Model {
             ByteArray d = new ByteArray(HarmBA);
             // There is one value per order from 0 to n. For example, n = 40 gives 41 entries.
             UInt16 delka = (UInt16)((m.harm_degree&0x3f)+1);
-            bool even = (m.harm_degree & 0x80) != 0;
+            bool odd = (m.harm_degree & 0x80) != 0;
             _HarmU = new float[4][];
             _HarmI = new float[4][];
             _HarmUhel = new float[4][];
@@ -259,22 +259,22 @@ namespace Syletix.Model {
             for (int j = 0; j < 4; j++) {
                 if ((m.harm & (1 << j)) != 0) {
                     // Phase index 3 uses the neutral scaling (MTNNc). Phases 0 to 2 use MTNc.
-                    _HarmU[j] = bytesToFloats(d, delka, (j == 3 ? i.MTNNc : i.MTNc) / 40f, even, false);
+                    _HarmU[j] = bytesToFloats(d, delka, (j == 3 ? i.MTNNc : i.MTNc) / 40f, odd, false);
                 }
             }
             for (int j = 0; j < 4; j++) {
                 if ((m.harm & (16 << j)) != 0) {
-                    _HarmI[j] = bytesToFloats(d, delka, (j == 3 ? i.MTPNc : i.MTPc) / 5000f, even, false);
+                    _HarmI[j] = bytesToFloats(d, delka, (j == 3 ? i.MTPNc : i.MTPc) / 5000f, odd, false);
                 }
             }
             for (int j = 0; j < 4; j++) {
                 if ((m.interharm & (1 << j)) != 0) {
-                    _InterHarmU[j] = bytesToFloats(d, delka, (j == 3 ? i.MTNNc : i.MTNc) / 40f, even, false);
+                    _InterHarmU[j] = bytesToFloats(d, delka, (j == 3 ? i.MTNNc : i.MTNc) / 40f, odd, false);
                 }
             }
             for (int j = 0; j < 4; j++) {
                 if ((m.interharm & (16 << j)) != 0) {
-                    _InterHarmI[j] = bytesToFloats(d, delka, (j == 3 ? i.MTPNc : i.MTPc) / 5000f, even, false);
+                    _InterHarmI[j] = bytesToFloats(d, delka, (j == 3 ? i.MTPNc : i.MTPc) / 5000f, odd, false);
                 }
             }
             // Angle values are signed 16-bit numbers. They are decoded only when the 0x40 flag is
@@ -282,7 +282,7 @@ namespace Syletix.Model {
             if ((m.harm_degree & 0x40) != 0) {
                 for (int j = 0; j < 4; j++) {
                     if ((m.harm & (16 << j)) != 0) {
-                        _HarmUhel[j] = bytesToFloats(d, delka, 0.013988228f, even, true);
+                        _HarmUhel[j] = bytesToFloats(d, delka, 0.013988228f, odd, true);
                     }
                 }
             }
@@ -322,7 +322,7 @@ namespace Syletix.Model {
         /// frequency, harmonics, then flicker and unbalance. Reading starts at 1 because byte 0 is
         /// the leading byte written as 0 in toByteArray.
         /// </summary>
-        public SmpArchiveMainDB(ByteArray data, SmpConfigsDB configs, Session session, SmpMeasNameDB Obj)
+        public SmpArchiveMainDB(ByteArray data, SmpConfigsDB configs, Session session, SmpMeasNameDB measName)
             : base(session) {
             conf = configs;
             SmpArcConfigDB arcConf = configs.arcConfig;
@@ -331,7 +331,7 @@ namespace Syletix.Model {
             oldArcConfig = new SmpArcConfigDB(arcConf.toByteArray(), session);
             data.counter = 1;
             ReadProperties(ref data);
-            _key.measName = Obj;
+            _key.measName = measName;
             setU(ref data, session);
             setI(ref data, session);
             setTHD(ref data, session);
