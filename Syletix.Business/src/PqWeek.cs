@@ -172,7 +172,6 @@ namespace Syletix.Business
             // counted record from this archive.
             if (f_count == 0)
                 return;
-            AR.BadConfig = false;
             AR.PocetMereni++;
             AR.f_count += d.fdb.f_above + d.fdb.f_below + d.fdb.f_always;
             AR.f_vetsinou += d.fdb.f_mostly;
