@@ -17,7 +17,7 @@ namespace QUADETOR.Communication
         private const UInt32 TCP_BUFLEN = 7400;
         private const Int32 TCP_TIMEOUT_MS = 10000;
 
-        Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+        Socket socket;
         IPEndPoint ipEndPoint;
 
         public TcpIpIO(IPAddress address, UInt16 port)
