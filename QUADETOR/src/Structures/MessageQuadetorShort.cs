@@ -172,11 +172,10 @@ namespace QUADETOR.Structures
 
         public static MessageQuadetorShort getArchive(byte deviceAddress, byte archiveType, uint archiveStartAddress, ushort archivesLength)
         {
-            // Length 8 covers 8 bytes before the checksum. Only the low 16 bits of
-            // archiveStartAddress and the low 8 bits of archivesLength are sent, and byte 4 is
-            // always zero. For example, start 0x012345 with length 300 is sent as 0x23 0x45 with
-            // length byte 0x2C.
-            byte[] msg1 = new byte[] { deviceAddress, 0x08, SmpMessageCmGetRecord, archiveType ,0x00, (byte)(archiveStartAddress>>8), (byte)archiveStartAddress, (byte)archivesLength, 0x00};
+            // Length 8 covers 8 bytes before the checksum. The start address takes bytes 4 to 6
+            // (its low 24 bits) and the length one byte, so start 0x012345 with length 300 is sent
+            // as 0x01 0x23 0x45 with length byte 0x2C.
+            byte[] msg1 = new byte[] { deviceAddress, 0x08, SmpMessageCmGetRecord, archiveType ,(byte)(archiveStartAddress>>16), (byte)(archiveStartAddress>>8), (byte)archiveStartAddress, (byte)archivesLength, 0x00};
             MessageQuadetorShort msg = new MessageQuadetorShort(msg1);
             msg.genSum();
             return msg;

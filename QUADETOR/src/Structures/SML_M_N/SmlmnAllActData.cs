@@ -10,8 +10,8 @@ namespace QUADETOR.Structures.SML_M_N
 
 
         /// <summary>
-        /// Controls whether toByteArray writes the fourth current; fromByteArray sets a local flag
-        /// instead of this field.
+        /// Controls whether toByteArray writes the fourth current; fromByteArray sets it from the
+        /// record's length.
         /// </summary>
         bool extension;
 
@@ -201,24 +201,12 @@ namespace QUADETOR.Structures.SML_M_N
             this.fromByteArray(structure);
         }
         /// <summary>
-        /// Declared as a method with a void return type, so it is not called on construction.
+        /// The raw THD values stay as read; the converted properties scale them.
         /// </summary>
-        public void SmlmnAllActdata(ByteArray structure,SmlmnConfig conf)
+        public SmlmnAllActData(ByteArray structure,SmlmnConfig conf)
         { 
             this.conf = conf;
             this.fromByteArray(structure);
-            // Integer division drops the fraction, e.g. 1234 becomes 12.
-            this.uTHD[0] = (this.uTHD[0] / 100);
-            this.uTHD[1] = (this.uTHD[1] / 100);
-            this.uTHD[2] = (this.uTHD[2] / 100);
-
-            this.iTHD[0] = (this.iTHD[0] / 100);
-            this.iTHD[1] = (this.iTHD[1] / 100);
-            this.iTHD[2] = (this.iTHD[2] / 100);
-
-            this.uTHDA[0] = (this.uTHDA[0] / 100);
-            this.uTHDA[1] = (this.uTHDA[1] / 100);
-            this.uTHDA[2] = (this.uTHDA[2] / 100);
         }
 
         /// <summary>
@@ -235,6 +223,7 @@ namespace QUADETOR.Structures.SML_M_N
 
             if (structure.bytes.Length == 94)
                 isExtended = true;
+            extension = isExtended;
 
 
 
@@ -308,13 +297,12 @@ namespace QUADETOR.Structures.SML_M_N
                 float[] val = new float[3];
                 if (conf.MTN != uint.MaxValue)
                 {
-                    // uLNc is calculated from _uLL, and uLLc from _uLN.
-                    val[0] = _uLL[0] * conf.MTN;
-                    val[1] = _uLL[1] * conf.MTN;
-                    val[2] = _uLL[2] * conf.MTN;
+                    val[0] = _uLN[0] * conf.MTN;
+                    val[1] = _uLN[1] * conf.MTN;
+                    val[2] = _uLN[2] * conf.MTN;
                     return val;
                 }
-                return _uLL;
+                return _uLN;
 
             }
         }
@@ -328,12 +316,12 @@ namespace QUADETOR.Structures.SML_M_N
                 float[] val = new float[3];
                 if (conf.MTN != uint.MaxValue)
                 {
-                    val[0] = _uLN[0] * conf.MTN;
-                    val[1] = _uLN[1] * conf.MTN;
-                    val[2] = _uLN[2] * conf.MTN;
+                    val[0] = _uLL[0] * conf.MTN;
+                    val[1] = _uLL[1] * conf.MTN;
+                    val[2] = _uLL[2] * conf.MTN;
                     return val;
                 }
-                return _uLN;
+                return _uLL;
 
             }
         }
@@ -343,8 +331,7 @@ namespace QUADETOR.Structures.SML_M_N
             get
             {
                 float[] val = new float[4];
-                // The condition tests MTN while the scaling factor is MTP.
-                if (conf.MTN != uint.MaxValue)
+                if (conf.MTP != uint.MaxValue)
                 {
                     val[0] = _i[0] * conf.MTP;
                     val[1] = _i[1] * conf.MTP;
@@ -362,8 +349,8 @@ namespace QUADETOR.Structures.SML_M_N
         {
             get
             {
-                // Integer division runs before the float conversion, e.g. 2550 gives 25, not 25.5.
-                return _temperature / 100;
+                // Raw hundredths, e.g. 2550 gives 25.5.
+                return _temperature / 100f;
             }
         }
 
@@ -374,10 +361,10 @@ namespace QUADETOR.Structures.SML_M_N
             get
             {
                 float[] val = new float[3];
-                // Integer division, so the result is a whole number, e.g. 199 gives 1.
-                val[0] = _uTHD[0] / 100;
-                val[1] = _uTHD[1] / 100;
-                val[2] = _uTHD[2] / 100;
+                // Raw hundredths of a percent, e.g. 199 gives 1.99.
+                val[0] = _uTHD[0] / 100f;
+                val[1] = _uTHD[1] / 100f;
+                val[2] = _uTHD[2] / 100f;
                 return val;
 
             }
@@ -388,9 +375,9 @@ namespace QUADETOR.Structures.SML_M_N
             get
             {
                 float[] val = new float[3];
-                val[0] = _iTHD[0] / 100;
-                val[1] = _iTHD[1] / 100;
-                val[2] = _iTHD[2] / 100;
+                val[0] = _iTHD[0] / 100f;
+                val[1] = _iTHD[1] / 100f;
+                val[2] = _iTHD[2] / 100f;
                 return val;
 
             }
@@ -400,9 +387,9 @@ namespace QUADETOR.Structures.SML_M_N
             get
             {
                 float[] val = new float[3];
-                val[0] = _uTHDA[0] / 100;
-                val[1] = _uTHDA[1] / 100;
-                val[2] = _uTHDA[2] / 100;
+                val[0] = _uTHDA[0] / 100f;
+                val[1] = _uTHDA[1] / 100f;
+                val[2] = _uTHDA[2] / 100f;
                 return val;
 
             }
@@ -412,8 +399,8 @@ namespace QUADETOR.Structures.SML_M_N
 
         public override ByteArray toByteArray()
         {
-            // The buffer is 90 bytes even when the extension adds four more bytes.
-            ByteArray structure = new ByteArray(90);
+            // The extension adds four bytes, the fourth current.
+            ByteArray structure = new ByteArray((ushort)(extension ? 94 : 90));
             structure.counter = 0;
             structure.append_float_be(this.uLN[0]);
             structure.append_float_be(this.uLN[1]);

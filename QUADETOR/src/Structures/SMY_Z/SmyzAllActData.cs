@@ -276,15 +276,14 @@ namespace QUADETOR.Structures.SMY_Z
             get
             {
                 // There are two ranges. Up to 178 the step is 0.1 from 37.2, and above it the step
-                // is 0.5 from 55. The byte cast drops the fraction, so raw 105 gives 47.7 and
-                // returns 47, and raw 180 gives 56.
+                // is 0.5 from 55, so raw 105 gives 47.7 and raw 180 gives 56.
                 if (_Fr <= 178)
                 {
-                    return (byte)(37.2 + (_Fr * 0.1));
+                    return (float)(37.2 + (_Fr * 0.1));
                 }
                 else
                 {
-                    return (byte)(55.0 + 0.5 * (_Fr - 178));
+                    return (float)(55.0 + 0.5 * (_Fr - 178));
                 }
             }
         }
