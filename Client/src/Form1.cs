@@ -25,6 +25,8 @@ namespace Client
         private int mID;
         private Msg[] svMes = new Msg[500];
         private int n = 0;
+        // file.txt is written and read back both on the UI thread and on the receive thread.
+        private readonly object fileLock = new object();
 
         public Devices_Form DevForm = null;
         public int SelectedDevice = 0; // actual selected device
@@ -125,14 +127,18 @@ namespace Client
             msgSerializer.Serialize(send_m.BodyStream, m);
 
             // Prepis obsahu zpravy do prehlednejsi podoby do zavedene pomocne textove promenne  
-            StreamWriter write = new StreamWriter("file.txt");
-            msgSerializer.Serialize(write, m);
-            write.Flush();
-            write.Close();
+            String text;
+            lock (fileLock)
+            {
+                StreamWriter write = new StreamWriter("file.txt");
+                msgSerializer.Serialize(write, m);
+                write.Flush();
+                write.Close();
 
-            TextReader s = new StreamReader("file.txt");
-            String text = s.ReadToEnd();
-            s.Close();
+                TextReader s = new StreamReader("file.txt");
+                text = s.ReadToEnd();
+                s.Close();
+            }
             odeslanoBox.Text = text;
 
             send_m.Label = "Request";
@@ -154,7 +160,8 @@ namespace Client
                 System.Messaging.Message M = MQ.EndReceive(Arg.AsyncResult);
                 MQ.Formatter = new XmlMessageFormatter(new Type[] { typeof(string) });
                 // The next BeginReceive is armed right after EndReceive and before the body is
-                // parsed, so a reply that fails to deserialize still leaves the queue listening.
+                // parsed, so a reply that fails to deserialize still leaves the queue listening;
+                // such a reply is dropped.
                 MQ.BeginReceive();
 
                 Msg mess = new Msg();
@@ -173,6 +180,9 @@ namespace Client
             {
                 //Uspesne se to nezeptalo.
             }
+            catch (InvalidOperationException) // the body is not a Msg
+            {
+            }
         }
 
         /// <summary>
@@ -183,16 +193,21 @@ namespace Client
         private void Work(Msg Mes)
         {
             // Prepis obsahu zpravy do prehlednejsi podoby do zavedene pomocne textove promenne  
-            StreamWriter write = new StreamWriter("file.txt");
-            msgSerializer.Serialize(write, Mes);
-            write.Flush();
-            write.Close();
+            String text;
+            // file.txt is closed before the Invoke, which waits for the UI thread, so a request
+            // sent on the UI thread meanwhile finds the file free.
+            lock (fileLock)
+            {
+                StreamWriter write = new StreamWriter("file.txt");
+                msgSerializer.Serialize(write, Mes);
+                write.Flush();
+                write.Close();
 
-            TextReader r = new StreamReader("file.txt");
-            String text = r.ReadToEnd();
+                TextReader r = new StreamReader("file.txt");
+                text = r.ReadToEnd();
+                r.Close();
+            }
 
-            // The Invoke call blocks until the UI thread has updated the box, so the reader on
-            // file.txt is closed only after the text has been copied.
             if (prijatoXMLBox.InvokeRequired)
             {
                 delegat d = new delegat(ShowReceivedXml);
@@ -202,14 +217,14 @@ namespace Client
             {
                 prijatoXMLBox.Text = text;
             }
-            r.Close();
 
             string tex = "";
-            // ERROR and INFO replies are shown in a modal box. When called from the receive
-            // thread, that thread is blocked until the box is closed.
+            // ERROR and INFO replies are shown in a modal box, on the UI thread: boxes opened at
+            // once on several receive threads hang WinForms under Mono. When called from the
+            // receive thread, that thread is blocked until the box is closed.
             if (Mes.hd.Req == "ERROR" || Mes.hd.Req == "INFO")
             {
-                MessageBox.Show(Mes.bd.ServiceMessage);
+                this.Invoke((MethodInvoker)(() => MessageBox.Show(Mes.bd.ServiceMessage)));
                 tex = "<---------Zprava " + Mes.hd.msgID + "--------->\r\n" +
                     "Message : " + Mes.bd.ServiceMessage + "\r\n";
             }
@@ -413,14 +428,18 @@ namespace Client
             msgSerializer.Serialize(send_m.BodyStream, m);
 
             // Prepis obsahu zpravy do prehlednejsi podoby do zavedene pomocne textove promenne  
-            StreamWriter write = new StreamWriter("file.txt");
-            msgSerializer.Serialize(write, m);
-            write.Flush();
-            write.Close();
+            String text;
+            lock (fileLock)
+            {
+                StreamWriter write = new StreamWriter("file.txt");
+                msgSerializer.Serialize(write, m);
+                write.Flush();
+                write.Close();
 
-            TextReader r = new StreamReader("file.txt");
-            String text = r.ReadToEnd();
-            r.Close();
+                TextReader r = new StreamReader("file.txt");
+                text = r.ReadToEnd();
+                r.Close();
+            }
             odeslanoBox.Text = text;
 
             send_m.Label = "Request";

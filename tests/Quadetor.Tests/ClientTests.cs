@@ -63,10 +63,20 @@ namespace Quadetor.Tests
                 rep.bd.ArcSetting.ArcStartAddress = 16;
                 rep.bd.ArcSetting.ArcStopAddress = 96;
                 rep.bd.ServiceMessage = "1.1.2020 - 2.1.2020";
-                Reply(rep);
+                // a body that is no Msg is dropped where the queue hands it on (a queue of its own here)
+                MessageQueue junkQ = MessageQueue.Create(@".\Private$\junk");
+                System.Messaging.Message junk = new System.Messaging.Message();
+                junk.BodyStream.WriteByte((byte)'x');
+                junkQ.Send(junk);
+                typeof(Form1).GetMethod("Received", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { junkQ, new ReceiveCompletedEventArgs(junkQ.BeginReceive()) });
+                junkQ.Close();
+                // a request sent while the reply waits for the busy UI thread: both use file.txt
+                form.Invoke((Action)(() => { Reply(rep); Thread.Sleep(1000); form.Send("IDENTIFY", null); }));
                 string text = WaitText(form, "textBox1", "Arc. Start");
                 Assert.Equal("<---------Zprava 0--------->\r\nArc. Start 16\r\nArc. Stop: 96\r\nDB range: 1.1.2020 - 2.1.2020\r\n", text);
                 Assert.Contains("<Request>ARCINFO</Request>", WaitText(form, "prijatoXMLBox", "ARCINFO"));
+                string label;
+                Assert.Equal("IDENTIFY", Request(out label).Element("MessageHead").Element("Request").Value);
             });
         }
 
