@@ -368,6 +368,10 @@ namespace QUADETOR.GUILib
             }
 
             _config.SummerTime = (byte)(cbSummerTime.Checked ? 1 : 0);
+            _config.Lock = (byte)(cbLock.Checked ? 1 : 0);
+            // The panel holds no password value: clearing the box removes the password, a ticked
+            // box keeps the one the device has.
+            if (!cbAdminPassword.Checked) _config.AdminPassword = 0;
 
             _config.Protocol = protocol;
             this._config.DeviceAddr = (byte)this.numAddress.Value;

@@ -33,7 +33,7 @@ namespace Quadetor.Tests
             meter.Stop();
         }
 
-        /// <summary>Config with values in every field the panel edits (Lock and AdminPassword it only shows).</summary>
+        /// <summary>Config with values in every field the panel edits.</summary>
         static SmpConfig Config(byte deviceAddr)
         {
             ByteArray b = new ByteArray(44);
@@ -124,6 +124,10 @@ namespace Quadetor.Tests
             using (SmpConfigPanel panel = new SmpConfigPanel(device.read_Identify(), config, new SmpModemInitString(new ByteArray(32)), false))
             {
                 Assert.Equal(ProtocolTests.Hex(before), ProtocolTests.Hex(panel.config.toByteArray().bytes));
+                Find<CheckBox>(panel, "cbLock").Checked = false;
+                Find<CheckBox>(panel, "cbAdminPassword").Checked = false;
+                Assert.Equal(0, panel.config.Lock);
+                Assert.Equal(0, panel.config.AdminPassword);
             }
         }
     }
