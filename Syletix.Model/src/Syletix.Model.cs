@@ -381,11 +381,11 @@ namespace Syletix.Model {
         }
 
         /// <summary>
-        /// Any property change refreshes the settings snapshot that Save and HarmToBA compare
-        /// against.
+        /// The first property change takes the settings snapshot that Save and HarmToBA compare
+        /// against; later changes keep it, as it tells the layout of the stored harmonic bytes.
         /// </summary>
         void SmpArchiveMainDB_Changed(object sender, ObjectChangeEventArgs e) {
-            if(e.Reason == ObjectChangeReason.PropertyChanged){
+            if(e.Reason == ObjectChangeReason.PropertyChanged && oldArcConfig == null){
                 
 				oldArcConfig = new SmpArcConfigDB(conf.arcConfig.toByteArray(), Session);
             }

@@ -148,6 +148,28 @@ namespace Quadetor.Tests
         }
 
         [Fact]
+        public void LoadedMainRecordSavedAfterASettingsChangeTakesTheNewHarmonicLayout()
+        {
+            Session s = Connect("HarmLayout");
+            SmpConfigsDB cfgs = Configs(s, new SyletixBLL(), 230);
+            // a record as XPO loads it, its harmonics in the layout of Configs: order 1 of U1 is 230 V
+            SmpArchiveMainDB record = new SmpArchiveMainDB(s);
+            record.conf = cfgs;
+            byte[] harm = new byte[cfgs.arcConfig.getHarmLength()];
+            harm[2] = (230 * 40) >> 8;
+            harm[3] = (230 * 40) & 0xFF;
+            record.HarmBA = harm;
+            // the settings change to orders 0-10, then the record is edited and saved
+            cfgs.arcConfig.harm_degree = 0x80 | 10;
+            SmpArchiveDBKey key = new SmpArchiveDBKey();
+            key.Time = Monday;
+            record.key = key;
+            record.Save();
+            Assert.Equal(cfgs.arcConfig.getHarmLength(), record.HarmBA.Length);
+            Assert.Equal(230f, record.HarmU[0][1]);
+        }
+
+        [Fact]
         public void SequenceStatisticsOfASmallSeries()
         {
             SequenceStatistics st = new SequenceStatistics(new double[] { 5, 1, 4, 2, 3 });
