@@ -205,6 +205,10 @@ namespace Service
            
             
             Comm = GetComm(Mes);
+            if (Comm == null)
+            {
+                return;
+            }
 
             SendMsg = MessageQuadetorLong.getArchive(dd, Mes.bd.ArcSetting.ArcType);
             Comm.open();
@@ -406,15 +410,13 @@ namespace Service
                     }
                     SmpInfoOld = Temp;
                 }
-                while (!link_available[Mes.hd.Device]) 
+                while (!TakeLink(Mes.hd.Device))
                 {
                     System.Threading.Thread.Sleep(10);
                 }
-                if (link_available[Mes.hd.Device])
                 {
                     try
                     {
-                        link_available[Mes.hd.Device] = false;
                         AbstractChannel Comm = GetComm(Mes);
                         if (Comm == null)
                         {
@@ -639,13 +641,11 @@ namespace Service
             try
             {
 
-                while (!link_available[Mes.hd.Device])
+                while (!TakeLink(Mes.hd.Device))
                 {
                     System.Threading.Thread.Sleep(10);
                 }
-                while (link_available[Mes.hd.Device])
                 {
-                    link_available[Mes.hd.Device] = false;
                                        
                     Comm.open();
                     Identify = (SmpIdentify)ServiceFacade.instance.getSmpData(typeof(SmpIdentify), Comm, DevAd);
@@ -850,13 +850,11 @@ namespace Service
             SmpIdentify Identify;
             Protocol.Msg Rep = new Protocol.Msg();
             hi_priority[Mes.hd.Device]++;
-            while (!link_available[Mes.hd.Device]) 
+            while (!TakeLink(Mes.hd.Device))
             {
                 System.Threading.Thread.Sleep(10);
             }
-            while (link_available[Mes.hd.Device])
             {
-                link_available[Mes.hd.Device] = false;
                 try
                 {                    
                     foreach (string comPort in AvCOM)
@@ -904,6 +902,7 @@ namespace Service
                             Rep_err.bd.ServiceMessage = "Check device IP address format: (XXX.XXX.XXX.XXX:PORT) ";
                             SerializeAndSend(Rep_err);
                             link_available[Mes.hd.Device] = true;
+                            hi_priority[Mes.hd.Device]--;
                             return;
                         }
 
@@ -937,6 +936,7 @@ namespace Service
                     Rep.bd.ServiceMessage = "No device at "+Mes.bd.AvailableDevices.TCPSett.IP+"not found";
                     SerializeAndSend(Rep);
                     link_available[Mes.hd.Device] = true;
+                    hi_priority[Mes.hd.Device]--;
                     return;
                 }
                 catch (System.Exception)
@@ -946,6 +946,7 @@ namespace Service
                     Rep.bd.ServiceMessage = "No device at " + Mes.bd.AvailableDevices.TCPSett.IP + "not found";
                     SerializeAndSend(Rep);
                     link_available[Mes.hd.Device] = true;
+                    hi_priority[Mes.hd.Device]--;
                     return;
                 }
             }
@@ -1057,13 +1058,11 @@ namespace Service
             
             hi_priority[Mes.hd.Device]++;
             byte dd = Device.Identify.DeviceAddr;
-            while (!link_available[Mes.hd.Device])            
+            while (!TakeLink(Mes.hd.Device))
             {
                 System.Threading.Thread.Sleep(10);
             }
-            while (link_available[Mes.hd.Device])
             {
-                link_available[Mes.hd.Device] = false;
                 try
                 {
                     System.Console.WriteLine("Navazuji spojeni s pristrojem {0}", DateTime.Now.ToLongTimeString());
@@ -1081,6 +1080,7 @@ namespace Service
                     Rep.bd.ServiceMessage="Some Open/Close port error: "+exception.Message;
                     SerializeAndSend(Rep);
                     link_available[Mes.hd.Device] = true;
+                    hi_priority[Mes.hd.Device]--;
                     return;
                 }
                 catch (System.Exception e)
@@ -1092,6 +1092,7 @@ namespace Service
                     Rep.bd.ServiceMessage = "Unsupported exception: " + e.Message;
                     SerializeAndSend(Rep);
                     link_available[Mes.hd.Device] = true;
+                    hi_priority[Mes.hd.Device]--;
                     return;
                 }
             }
@@ -1138,6 +1139,11 @@ namespace Service
             SmpElectricityMeterConfig eMCfg = (SmpElectricityMeterConfig)CommunicateSMP(Mes, typeof(SmpElectricityMeterConfig));
             SmpPqSettings pqSett = (SmpPqSettings)CommunicateSMP(Mes, typeof(SmpPqSettings));
             hi_priority[Mes.hd.Device]--;
+            // A read that failed has sent its ERROR reply; the records cannot be stored without it.
+            if (arcCfg == null || notebook == null || Ident == null || config == null || instCfg == null || outCfg == null || eMCfg == null || pqSett == null)
+            {
+                return;
+            }
             
 
             
@@ -1158,19 +1164,13 @@ namespace Service
             
             while (ArcRemain < Mes.bd.ArcSetting.ArcStopAddress)
             {
-                while (!link_available[Mes.hd.Device] || hi_priority[Mes.hd.Device] != 0)
+                // Its turn among the downloads, no request with priority waiting, and the link taken.
+                while (hi_priority[Mes.hd.Device] != 0 || ArcSwitch[m] != 2 || !TakeLink(Mes.hd.Device))
                 {
                     System.Threading.Thread.Sleep(10);
                 }
 
-                while (ArcSwitch[m] != 2) 
                 {
-                    System.Threading.Thread.Sleep(10);
-                }
-
-                while (link_available[Mes.hd.Device] && (hi_priority[Mes.hd.Device] == 0) && (ArcSwitch[m] == 2))
-                {
-                    link_available[Mes.hd.Device] = false;                    
                     ArcSwitch[ArcPoint] = 1;       
                     System.Console.WriteLine("<------------Archiv cislo:  {0} -------> ", m);                   
                     DevExpress.Xpo.Session uow = DataLayerHelper.DALSession;                    
@@ -1449,6 +1449,23 @@ namespace Service
             return err;
         }
 
+        /// <summary>
+        /// Takes the link of a device when it is free. Requests are handled on their own threads, so
+        /// the test and the take are one step, and two requests for one device cannot both take it.
+        /// </summary>
+        public static bool TakeLink(int device)
+        {
+            lock (link_available)
+            {
+                if (!link_available[device])
+                {
+                    return false;
+                }
+                link_available[device] = false;
+                return true;
+            }
+        }
+
         public static QuadetorStructure CommunicateSMP(Protocol.Msg Mes, Type typ)
         {            
             QuadetorStructure returnStructure = null;
@@ -1457,13 +1474,11 @@ namespace Service
             Protocol.Msg Rep = new Protocol.Msg();
             byte dd = Device.Identify.DeviceAddr;
 
-            while (!link_available[Mes.hd.Device])
+            while (!TakeLink(Mes.hd.Device))
             {
                 System.Threading.Thread.Sleep(10);
             }
-            while (link_available[Mes.hd.Device])
             {
-                link_available[Mes.hd.Device] = false;
                 try
                 {
                     System.Console.WriteLine(typ.ToString());

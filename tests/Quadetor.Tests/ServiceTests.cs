@@ -258,6 +258,20 @@ namespace Quadetor.Tests
             Program.Work(Request("GETCONFIG", 1));
             Assert.Null(Reply(500));
             Assert.Equal(0, Program.hi_priority[1]);
+
+            // a meter out of reach: the error replies leave the device free
+            Program.AvDevL[0].TCPSett = Tcp(1);
+            Assert.Equal("ERROR", Ask("ACTDATA").hd.Req);
+            Assert.Equal(0, Program.hi_priority[1]);
+            MsgBody body = new MsgBody();
+            body.ArcSetting = new ArcSetting();
+            body.ArcSetting.ArcStopAddress = 96;
+            DS.Default.lastSqlServerInstance = "(local)";
+            DS.Default.lastSqlDatabaseName = "Unreached" + Guid.NewGuid().ToString("N");
+            AnsweringDialogs(() => Program.Work(Request("GETARCHIVE", 1, body)));
+            Assert.Equal("ERROR", Reply().hd.Req);
+            Assert.True(Program.link_available[1]);
+            Assert.Equal(0, Program.hi_priority[1]);
         }
 
         [Fact]
@@ -269,6 +283,14 @@ namespace Quadetor.Tests
             rep = Ask("IDENTIFY", null, 2);
             Assert.Equal("ERROR", rep.hd.Req);
             Assert.Equal("Device not found", rep.bd.ServiceMessage);
+
+            // settings that name no port
+            Program.AvDevL[0].TCPSett.IP = "127.0.0.1";
+            MsgBody body = new MsgBody();
+            body.ArcSetting = new ArcSetting();
+            rep = Ask("ARCINFO", body);
+            Assert.Equal("ERROR", rep.hd.Req);
+            Assert.StartsWith("Check device IP address format", rep.bd.ServiceMessage);
         }
 
         [Fact]
