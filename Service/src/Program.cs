@@ -859,7 +859,8 @@ namespace Service
                 {                    
                     foreach (string comPort in AvCOM)
                     {                        
-                        for (int i = 0; i <= 255; i++)
+                        // Device addresses start at 1; the first silent one ends the scan of the port.
+                        for (int i = 1; i <= 255; i++)
                         {
                             COM = new CommIO(comPort, Mes.bd.AvailableDevices.COMSett.BaudRate, Mes.bd.AvailableDevices.COMSett.Parity, Mes.bd.AvailableDevices.COMSett.DataBits, Mes.bd.AvailableDevices.COMSett.StopBits);
                             COM.open();
